@@ -1,0 +1,44 @@
+using System;
+using System.Drawing;
+
+using DrSommer.Data;
+using DrSommer.Windows.Forms;
+using Alredor.Common;
+
+using DevExpress.XtraEditors;
+
+namespace Alredor.Common.Navigation
+{
+	/// <summary>
+	/// Label that is underlined while the mouse is over it, so it looks like a link.
+	/// </summary>
+	public class SearchResultItemLink : LabelControl
+	{
+		private Font _oriFont;
+
+		public SearchResultItemLink()
+		{
+			ImageAlignToText = ImageAlignToText.LeftCenter;
+		}
+
+		protected override void OnMouseEnter(EventArgs e)
+		{
+			base.OnMouseEnter(e);
+			// Remembers the font on enter so that leave can put it back; a new underlined font is
+			// created on every mouse move.
+			_oriFont = this.Font;
+		}
+
+		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			this.Font = new Font(_oriFont, FontStyle.Underline);
+		}
+		
+		protected override void OnMouseLeave(EventArgs e)
+		{
+			base.OnMouseLeave(e);
+			this.Font = _oriFont;
+		}
+	}
+}
