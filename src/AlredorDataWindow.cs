@@ -8,7 +8,7 @@ namespace Alredor.Common
     /// <summary>
     /// Data window that can make its data-bound editors read-only.
     /// </summary>
-    public class AlredorDataWindow : DrSommer.Data.meldavelDataWindow
+    public class AlredorDataWindow : TaldaVo.Data.meldavelDataWindow
     {
         private System.ComponentModel.IContainer components;
 

@@ -2,9 +2,9 @@ using System;
 using System.Data;
 using System.Drawing;
 
-using DrSommer.Windows.Forms.Table;
-using DrSommer.Drawing;
-using DrSommer.Data;
+using TaldaVo.Windows.Forms.Table;
+using TaldaVo.Drawing;
+using TaldaVo.Data;
 
 namespace Alredor.Common
 {

@@ -7,10 +7,9 @@ using System.Data;
 using System.Drawing;
 using System.ComponentModel;
 using Alredor.Common;
-using DrSommer.Drawing;
+using TaldaVo.Drawing;
 using Alredor.Common.ClientControl;
-using Alredor.Common.DocForm;
-using DrSommer.Data;
+using TaldaVo.Data;
 using System.Collections.Generic; 
 #endregion
 
@@ -20,7 +19,7 @@ namespace Alredor.Common
 	/// Chart control whose context menu copies the diagram to the clipboard and toggles display of
 	/// mouse coordinates for the left or right axis.
 	/// </summary>
-	public class AlredorGraphicCore : DrSommer.Drawing.meldavelGraphicControl
+	public class AlredorGraphicCore : TaldaVo.Drawing.meldavelGraphicControl
 	{
         private IContainer components;
         protected ContextMenuStrip _contextMenuStrip;

@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Resources;
 using System.IO;
 
-using DrSommer;
-using DrSommer.Windows.Forms;
+using TaldaVo;
+using TaldaVo.Windows.Forms;
 
 namespace Alredor.Common
 {

@@ -1,6 +1,6 @@
 using System;
 
-using DrSommer.Data;
+using TaldaVo.Data;
 
 namespace Alredor.Common
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using DrSommer.Data;
+using TaldaVo.Data;
 
 namespace Alredor.Common
 {

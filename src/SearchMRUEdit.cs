@@ -14,7 +14,7 @@ namespace Alredor.Common
 		private string _seperator = "/,/";
 
 		private string _propertyName;
-		private DrSommer.meldavelPropertyManager2 _propertyManager;
+		private TaldaVo.meldavelPropertyManager2 _propertyManager;
 
 		public event DevExpress.XtraEditors.Controls.ButtonPressedEventHandler SucheStarten;
 
@@ -44,7 +44,7 @@ namespace Alredor.Common
 		/// Must be called before the box is used; until then the property name is null and
 		/// LoadHistory and PropManager_PropertyChanged would fail.
 		/// </summary>
-		public void SetAndLoadProperty(DrSommer.meldavelPropertyManager2 propertyManager, string historyPropertyName)
+		public void SetAndLoadProperty(TaldaVo.meldavelPropertyManager2 propertyManager, string historyPropertyName)
 		{
 			this._propertyName = historyPropertyName;
 			this._propertyManager = propertyManager;

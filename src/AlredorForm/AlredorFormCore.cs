@@ -2,14 +2,14 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-using DrSommer.Data;
+using TaldaVo.Data;
 using DevExpress.XtraEditors;
 
 using Alredor.Common.ClientControl;
 using Alredor.Common.Navigation;
 using System.ComponentModel;
 
-using DrSommer.Drawing;
+using TaldaVo.Drawing;
 
 namespace Alredor.Common.AlredorForm
 {

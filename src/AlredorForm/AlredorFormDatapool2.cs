@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using DevExpress.XtraTreeList.Nodes;
 
 using Alredor.Common.Navigation;
-using Alredor.Common.Action;
 using Alredor.Common.ClientControl;
 
 

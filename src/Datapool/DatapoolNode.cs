@@ -1,5 +1,5 @@
 using System;
-using DrSommer.Data;
+using TaldaVo.Data;
 using Alredor.Common.ClientControl;
 
 namespace Alredor.Common.Datapool
@@ -27,7 +27,7 @@ namespace Alredor.Common.Datapool
         private int _datapoolIdent;
         private int _number;
         private bool _enabled;
-        private DrSommer.meldavelLangManager _langManager;
+        private TaldaVo.meldavelLangManager _langManager;
         private Guid _prgId;
         private int _startImageIndex;
         private bool _isRootNode;
@@ -40,7 +40,7 @@ namespace Alredor.Common.Datapool
         /// <summary>
         /// Number and CountData start at -1 so no count or number is shown until they are set.
         /// </summary>
-        public DatapoolNode(Guid prgId, bool isRootNode, string baseText, DrSommer.meldavelLangManager langManager,
+        public DatapoolNode(Guid prgId, bool isRootNode, string baseText, TaldaVo.meldavelLangManager langManager,
             int imageIndex, DatapoolNode parentNode, int sortIndex)
         {
             this._textToTranslate = baseText;
@@ -226,7 +226,7 @@ namespace Alredor.Common.Datapool
             set{ this._enabled = value; }
         }
 
-        public DrSommer.meldavelLangManager LangManager
+        public TaldaVo.meldavelLangManager LangManager
         {
             get{ return this._langManager; }
             set{ this._langManager = value; }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Alredor.Common.ClientControl;
 using Alredor.Common.AlredorForm;
 
-using DrSommer.Data;
+using TaldaVo.Data;
 
 namespace Alredor.Common.Navigation
 {
@@ -20,18 +20,18 @@ namespace Alredor.Common.Navigation
         public Image SmallImage;
         public Image LargeImage;
 
-        public DrSommer.meldavelLangManager LangManager;
+        public TaldaVo.meldavelLangManager LangManager;
 
         public Guid PrgDatapoolId;
         public String ProgramNameUntranslated;
 
         public SearchResultItem(Guid prgDatapoolId, String programNameUntranslated)
-            : this((DrSommer.meldavelLangManager)AlredorApp.LangManager, prgDatapoolId, programNameUntranslated)
+            : this((TaldaVo.meldavelLangManager)AlredorApp.LangManager, prgDatapoolId, programNameUntranslated)
         {
 
         }
 
-        public SearchResultItem(DrSommer.meldavelLangManager langManager, Guid prgDatapoolId, String programNameUntranslated)
+        public SearchResultItem(TaldaVo.meldavelLangManager langManager, Guid prgDatapoolId, String programNameUntranslated)
         {
             this.LangManager = langManager;
             this.PrgDatapoolId = prgDatapoolId;

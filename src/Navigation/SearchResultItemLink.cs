@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 
-using DrSommer.Data;
-using DrSommer.Windows.Forms;
+using TaldaVo.Data;
+using TaldaVo.Windows.Forms;
 using Alredor.Common;
 
 using DevExpress.XtraEditors;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using DrSommer.Data;
+using TaldaVo.Data;
 
 namespace Alredor.Common.Options
 {

@@ -1,4 +1,4 @@
-using DrSommer.Drawing.Printing;
+using TaldaVo.Drawing.Printing;
 using System.Drawing;
 
 namespace Alredor.Common.Print {

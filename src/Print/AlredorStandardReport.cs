@@ -1,5 +1,5 @@
 using System;
-using DrSommer.Drawing.Printing;
+using TaldaVo.Drawing.Printing;
 using System.Drawing;
 using System.Drawing.Printing;
 

@@ -3,8 +3,8 @@ using System.Data;
 using System.Collections;
 using System.Drawing;
 
-using DrSommer.Drawing;
-using DrSommer.Data;
+using TaldaVo.Drawing;
+using TaldaVo.Data;
 
 namespace Alredor.Common.Print
 {

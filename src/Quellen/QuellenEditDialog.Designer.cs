@@ -35,10 +35,10 @@ namespace Alredor.Common.Quellen
             this._tbNameDe = new System.Windows.Forms.TextBox();
             this._tbNameEn = new System.Windows.Forms.TextBox();
             this._tbNummer = new System.Windows.Forms.TextBox();
-            this.meldavelSeperator1 = new DrSommer.Windows.Forms.meldavelSeperator();
+            this.meldavelSeperator1 = new TaldaVo.Windows.Forms.meldavelSeperator();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
-            this._cbValid = new Alredor.Common.Quellen.ValidComboBox();
+            this._cbValid = new Alredor.Common.ValidComboBox();
             this.SuspendLayout();
             // 
             // _pbOk
@@ -183,8 +183,8 @@ namespace Alredor.Common.Quellen
         private System.Windows.Forms.TextBox _tbNameDe;
         private System.Windows.Forms.TextBox _tbNameEn;
         private System.Windows.Forms.TextBox _tbNummer;
-        private DrSommer.Windows.Forms.meldavelSeperator meldavelSeperator1;
-        private Alredor.Common.Quellen.ValidComboBox _cbValid;
+        private TaldaVo.Windows.Forms.meldavelSeperator meldavelSeperator1;
+        private Alredor.Common.ValidComboBox _cbValid;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
 

@@ -3,8 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
-using DrSommer.Data;
-using Alredor.Common.Ctrl;
+using TaldaVo.Data;
 
 namespace Alredor.Common.Quellen
 {

@@ -7,7 +7,6 @@ namespace Alredor.Common.SelectForm {
 	
 	using DevExpress.XtraGrid;
 	using DevExpress.XtraGrid.Views.Grid;
-	using DevExpress.XtraGrid.Views.Layout;
 	using DevExpress.XtraGrid.Columns;
 	using DevExpress.XtraEditors.Controls;
 
@@ -168,7 +167,7 @@ namespace Alredor.Common.SelectForm {
 			SearchEventArgs searchArgs = new SearchEventArgs(searchText);
 			// Handlers may replace SuchText; the possibly changed value is what gets searched.
 			OnSearching(sender, searchArgs);
-			ctrl.GridControl.AlredorCommandBuilder.AddSearchWordLike(searchArgs.SuchText, Search.SearchOption.Contained);
+			ctrl.GridControl.AlredorCommandBuilder.AddSearchWordLike(searchArgs.SuchText, Alredor.Common.SearchOption.Contained);
 			ctrl.GridControl.Fill();
 
 			// If Fill throws, this line is skipped and the wait cursor stays.

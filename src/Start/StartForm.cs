@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using DrSommer.Data;
+using TaldaVo.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
