@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests under Mono and Xvfb; installs what is missing first.
+# Starts the database stand-in, builds everything and runs the tests under Mono and Xvfb;
+# installs what is missing first.
 set -euo pipefail
 cd "$(dirname "$0")"
 SUDO=""
@@ -11,5 +12,6 @@ if [ ${#need[@]} -gt 0 ]; then
 	$SUDO apt-get update
 	DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y "${need[@]}"
 fi
+bash stubs/sqlserver/start.sh
 dotnet build Alredor.sln
 xvfb-run -a dotnet test Alredor.sln --no-build

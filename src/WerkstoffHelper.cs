@@ -311,9 +311,8 @@ namespace Alredor.Common
 				}
 				else
 					_sQuelle = wksRow["norm_bezeichnung"].ToString();
-				// GetNormName never returns null, so the supplier fallback runs only if _sQuelle
-				// is null on reaching this point.
-				if (_sQuelle == null)
+				// Without a standard's name the supplier's name is looked up.
+				if (string.IsNullOrEmpty(_sQuelle))
 				{
 					if (wksRow.Table.Columns.IndexOf("lwerk_bezeichnung") == -1)
 					{

@@ -16,6 +16,7 @@ namespace Alredor.Common.Quellen
         public QuellenEditDialog()
         {
             this.InitializeComponent();
+            _cbValid.Create();
 
             _tbNummer.ReadOnly = true;
 

@@ -326,12 +326,15 @@ namespace TaldaVo.Data
 			}
 		}
 
+		/// <summary>The table's columns that the select reads, so that the commands fit its DataTables.</summary>
 		private List<string> TableColumns()
 		{
 			List<string> columns = new List<string>();
+			DataTable selected = GetSchemaTable();
 			using (IDbCommand command = Statement.Create(Connection, "SELECT * FROM " + TableName + " WHERE 1=0", null))
 			using (IDataReader reader = command.ExecuteReader())
-				for (int i = 0; i < reader.FieldCount; i++) columns.Add(reader.GetName(i));
+				for (int i = 0; i < reader.FieldCount; i++)
+					if (selected.Columns.Contains(reader.GetName(i))) columns.Add(reader.GetName(i));
 			return columns;
 		}
 

@@ -46,6 +46,7 @@ namespace TaldaVo.Data
 		{
 			try
 			{
+				WriteBindings(this);
 				BindingContext[DataTable].EndCurrentEdit();
 				Command.UpdateDataTable(DataTable);
 				DataTable.AcceptChanges();
@@ -56,6 +57,12 @@ namespace TaldaVo.Data
 				MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
+		}
+
+		private static void WriteBindings(Control control)
+		{
+			foreach (Binding binding in control.DataBindings) binding.WriteValue();
+			foreach (Control child in control.Controls) WriteBindings(child);
 		}
 
 		/// <summary>Drops the changes and closes with Cancel.</summary>

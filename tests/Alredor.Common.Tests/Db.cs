@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Alredor.Common.Tests
+{
+	/// <summary>The caller's licence: the unlicensed trial, the only one here.</summary>
+	public class TrialProgramInfo : IAlredorProgramInfo
+	{
+		public bool IsMeldavelVersion { get { return false; } }
+		public bool IsLicense { get { return false; } }
+		public bool IsTrailVersion { get { return true; } }
+		public AlredorVersion AlredorVersion { get { return AlredorVersion.License; } }
+		public int GetTrailLeftDays() { return 0; }
+		public void Logout() { }
+		public DialogResult OpenLicenseManager() { return DialogResult.Cancel; }
+	}
+
+	/// <summary>The stand-in database (stubs/sqlserver) and the sample rows each test starts from.</summary>
+	public static class Db
+	{
+		public static readonly Guid LandDe = Guid.NewGuid(), LandUs = Guid.NewGuid();
+		public static readonly Guid Norm = Guid.NewGuid(), Lwerk = Guid.NewGuid(), Vgl = Guid.NewGuid();
+		public static readonly Guid Anly = Guid.NewGuid(), WksNorm = Guid.NewGuid(), WksLwerk = Guid.NewGuid();
+		public static readonly Guid Que = Guid.NewGuid();
+
+		public static string ConnectionString
+		{
+			get
+			{
+				return Environment.GetEnvironmentVariable("NAVIMAT_DB")
+					?? "Host=127.0.0.1;Database=navimat;Username=navimatuser;Password=navimat;Search Path=dbo";
+			}
+		}
+
+		/// <summary>Connects AlredorApp to the emptied database with the sample rows.</summary>
+		public static void Reset()
+		{
+			if (AlredorApp.DbConnection == null)
+				AlredorApp.DbConnection = new NpgsqlConnection(ConnectionString);
+			AlredorApp.ProgramInfo = new TrialProgramInfo();
+			Exec("TRUNCATE settings, vgl_wksgrp, wksgrp, wks, anly, vgl, norm, lwerk, land, que CASCADE");
+			Exec("INSERT INTO land VALUES (@p0,'D','Deutschland','Germany'), (@p1,'USA','Vereinigte Staaten','United States')", LandDe, LandUs);
+			Exec("INSERT INTO norm (norm_id,norm_bezeichnung,norm_titel,norm_titel_en,norm_hinweis,norm_hinweis_en,norm_status,norm_land_id) VALUES (@p0,'EN 10088-3','Nichtrostende Stähle','Stainless steels','Ersetzt DIN 17440','Replaces DIN 17440','U',@p1)", Norm, LandDe);
+			Exec("INSERT INTO lwerk VALUES (@p0,'Stahlwerk Nord','G',@p1)", Lwerk, LandUs);
+			Exec("INSERT INTO vgl VALUES (@p0,'1.4301')", Vgl);
+			Exec("INSERT INTO anly (anly_id,anly_c2,anly_cr1,anly_cr2,anly_ni1,anly_ni2,anly_b2,anly_basis,anly_caequimax) VALUES (@p0,0.07,17.5,19.5,8,10.5,0.0008,'Fe',0.5)", Anly);
+			Exec("INSERT INTO wks VALUES (@p0,'1.4301','X5CrNi18-10','U',2,@p1,@p2,@p3,NULL)", WksNorm, Anly, Vgl, Norm);
+			Exec("INSERT INTO wks VALUES (@p0,'','Nord 304','G',3,@p1,NULL,NULL,@p2)", WksLwerk, Anly, Lwerk);
+			Guid g1 = Guid.NewGuid(), g2 = Guid.NewGuid();
+			Exec("INSERT INTO wksgrp VALUES (@p0,'Nichtrostend','Stainless'), (@p1,'Austenit','Austenitic')", g1, g2);
+			Exec("INSERT INTO vgl_wksgrp VALUES (@p0,@p1), (@p0,@p2)", Vgl, g1, g2);
+			Exec("INSERT INTO que VALUES (@p0,'Eigene Prüfung','Own test','G',7,false)", Que);
+			Exec("INSERT INTO settings VALUES (@p0,'Copyright','2026 Muster')", Guid.NewGuid());
+		}
+
+		public static int Exec(string sql, params object[] values)
+		{
+			IDbConnection connection = AlredorApp.DbConnection;
+			if (connection.State != ConnectionState.Open) connection.Open();
+			using (IDbCommand command = connection.CreateCommand())
+			{
+				command.CommandText = sql;
+				for (int i = 0; i < values.Length; i++)
+				{
+					IDbDataParameter parameter = command.CreateParameter();
+					parameter.ParameterName = "p" + i;
+					parameter.Value = values[i] ?? DBNull.Value;
+					command.Parameters.Add(parameter);
+				}
+				return command.ExecuteNonQuery();
+			}
+		}
+
+		public static object Scalar(string sql, params object[] values)
+		{
+			using (IDbCommand command = AlredorApp.DbConnection.CreateCommand())
+			{
+				command.CommandText = sql;
+				for (int i = 0; i < values.Length; i++)
+				{
+					IDbDataParameter parameter = command.CreateParameter();
+					parameter.ParameterName = "p" + i;
+					parameter.Value = values[i];
+					command.Parameters.Add(parameter);
+				}
+				return command.ExecuteScalar();
+			}
+		}
+
+		/// <summary>Runs action with the UI culture (and so the data language) of name.</summary>
+		public static void InCulture(string name, Action action)
+		{
+			CultureInfo old = Thread.CurrentThread.CurrentUICulture;
+			Thread.CurrentThread.CurrentUICulture = new CultureInfo(name);
+			try { action(); }
+			finally { Thread.CurrentThread.CurrentUICulture = old; }
+		}
+
+		public static T InCultureResult<T>(string name, Func<T> func)
+		{
+			T result = default(T);
+			InCulture(name, () => { result = func(); });
+			return result;
+		}
+
+		/// <summary>Answers the next modal dialog of type T as a user would, once it is shown.</summary>
+		public static void WhenShown<T>(Action<T> answer) where T : Form
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is T && form.Visible)
+					{
+						Application.Idle -= idle;
+						answer((T)form);
+						return;
+					}
+				}
+			};
+			Application.Idle += idle;
+		}
+	}
+}
