@@ -473,6 +473,9 @@ namespace Alredor.Common.AlredorGrid
 				// the deletion.
 				int rowToFocus = focusedView.GetPrevVisibleRow(focusedView.FocusedRowHandle);
 				int[] selectedRowHandles = focusedView.GetSelectedRows();
+				// Deleting a row moves the rows below it up, so the last handle goes first.
+				Array.Sort(selectedRowHandles);
+				Array.Reverse(selectedRowHandles);
 				if (selectedRowHandles.Length > 0)
 				{
 					if (meldavelBoxYesNo.Show (AlredorApp.GetString ("que_datensätze_löschen"), AlredorApp.GetString ("achtung")) == DialogResult.Yes)

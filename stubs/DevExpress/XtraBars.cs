@@ -11,7 +11,8 @@ namespace DevExpress.XtraBars
 
 	public class BarItem
 	{
-		public string Caption { get; set; }
+		private string _caption = string.Empty;
+		public string Caption { get { return _caption; } set { _caption = value; } }
 		public object Tag { get; set; }
 	}
 }
@@ -20,14 +21,16 @@ namespace DevExpress.XtraBars.Ribbon
 {
 	public class RibbonPageGroup
 	{
-		public string Text { get; set; }
+		private string _text = string.Empty;
+		public string Text { get { return _text; } set { _text = value; } }
 		public object Tag { get; set; }
 	}
 
 	public class RibbonPage
 	{
 		private readonly List<RibbonPageGroup> _groups = new List<RibbonPageGroup>();
-		public string Text { get; set; }
+		private string _text = string.Empty;
+		public string Text { get { return _text; } set { _text = value; } }
 		public object Tag { get; set; }
 		public List<RibbonPageGroup> Groups { get { return _groups; } }
 	}

@@ -291,6 +291,9 @@ namespace DevExpress.XtraEditors
 				Button button = new Button();
 				button.Dock = DockStyle.Right;
 				button.Cursor = Cursors.Default;
+				button.BackColor = SystemColors.Control;
+				button.Padding = Padding.Empty;
+				button.Font = new Font(Font.FontFamily, Font.Size * 0.85f);
 				button.Text = current.Kind == ButtonPredefines.Combo ? "▼" : current.Caption;
 				button.Width = current.Kind == ButtonPredefines.Combo ? 18 : Math.Max(18, TextRenderer.MeasureText(button.Text ?? string.Empty, Font).Width + 10);
 				button.Enabled = current.Enabled;
@@ -430,7 +433,7 @@ namespace DevExpress.XtraEditors.Controls
 	/// <summary>A button of a button edit; Index is its place among the editor's buttons.</summary>
 	public class EditorButton
 	{
-		private string _caption;
+		private string _caption = string.Empty;
 		private bool _enabled = true;
 
 		public event EventHandler Changed;
@@ -447,7 +450,7 @@ namespace DevExpress.XtraEditors.Controls
 			DevExpress.XtraEditors.ImageLocation imageLocation, Image image, KeyShortcut shortcut)
 			: this(kind)
 		{
-			_caption = caption;
+			_caption = caption ?? string.Empty;
 			_enabled = enabled;
 			Image = image;
 		}
@@ -507,17 +510,19 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class LookUpColumnInfo
 	{
+		private string _caption = string.Empty;
 		public LookUpColumnInfo() { }
 		public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
 		public string FieldName { get; set; }
-		public string Caption { get; set; }
+		public string Caption { get { return _caption; } set { _caption = value; } }
 	}
 
 	public class ImageComboBoxItem
 	{
+		private string _description = string.Empty;
 		public ImageComboBoxItem() { }
 		public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-		public string Description { get; set; }
+		public string Description { get { return _description; } set { _description = value; } }
 		public object Value { get; set; }
 		public int ImageIndex { get; set; }
 		public override string ToString() { return Description; }
@@ -525,7 +530,7 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class RadioGroupItem
 	{
-		private string _description;
+		private string _description = string.Empty;
 		public event EventHandler Changed;
 		public RadioGroupItem() { }
 		public RadioGroupItem(object value, string description) { Value = value; _description = description; }

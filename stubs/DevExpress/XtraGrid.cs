@@ -204,7 +204,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		public int[] GetSelectedRows()
 		{
 			List<int> rows = new List<int>();
-			foreach (DataGridViewRow row in Grid.SelectedRows) rows.Add(row.Index);
+			foreach (DataGridViewRow row in Grid.Rows) if (row.Selected) rows.Add(row.Index);
 			if (rows.Count == 0 && FocusedRowHandle >= 0) rows.Add(FocusedRowHandle);
 			rows.Sort();
 			return rows.ToArray();
@@ -278,7 +278,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			grid.CellMouseDoubleClick += delegate(object sender, DataGridViewCellMouseEventArgs e) { OnRowClick(e, 2); };
 		}
 
-		public string ViewCaption { get; set; }
+		private string _viewCaption = string.Empty;
+		public string ViewCaption { get { return _viewCaption; } set { _viewCaption = value; } }
 		public GridOptionsSelection OptionsSelection { get { return _optionsSelection; } }
 
 		private void OnRowClick(DataGridViewCellMouseEventArgs e, int clicks)
@@ -311,7 +312,8 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 {
 	public class GridBand
 	{
-		public string Caption { get; set; }
+		private string _caption = string.Empty;
+		public string Caption { get { return _caption; } set { _caption = value; } }
 		public object Tag { get; set; }
 	}
 

@@ -33,7 +33,8 @@ namespace DevExpress.XtraNavBar
 
 	public class NavBarItem
 	{
-		public string Caption { get; set; }
+		private string _caption = string.Empty;
+		public string Caption { get { return _caption; } set { _caption = value; } }
 		public string Name { get; set; }
 		public object Tag { get; set; }
 	}
@@ -43,7 +44,7 @@ namespace DevExpress.XtraNavBar
 	/// <summary>A group: a caption bar, and below it, while Expanded, its control container of GroupClientHeight.</summary>
 	public class NavBarGroup
 	{
-		private string _caption;
+		private string _caption = string.Empty;
 		private bool _expanded;
 		internal NavBarControl NavBar;
 		internal readonly Label CaptionBar;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Threading;
@@ -45,6 +46,7 @@ namespace Alredor.Common.Tests
 			if (AlredorApp.DbConnection == null)
 				AlredorApp.DbConnection = new NpgsqlConnection(ConnectionString);
 			AlredorApp.ProgramInfo = new TrialProgramInfo();
+			_answers.Clear();
 			Exec("TRUNCATE settings, vgl_wksgrp, wksgrp, wks, anly, vgl, norm, lwerk, land, que CASCADE");
 			Exec("INSERT INTO land VALUES (@p0,'D','Deutschland','Germany'), (@p1,'USA','Vereinigte Staaten','United States')", LandDe, LandUs);
 			Exec("INSERT INTO norm (norm_id,norm_bezeichnung,norm_titel,norm_titel_en,norm_hinweis,norm_hinweis_en,norm_status,norm_land_id) VALUES (@p0,'EN 10088-3','Nichtrostende Stähle','Stainless steels','Ersetzt DIN 17440','Replaces DIN 17440','U',@p1)", Norm, LandDe);
@@ -108,6 +110,32 @@ namespace Alredor.Common.Tests
 			T result = default(T);
 			InCulture(name, () => { result = func(); });
 			return result;
+		}
+
+		private static readonly Queue<KeyValuePair<string, List<string>>> _answers = new Queue<KeyValuePair<string, List<string>>>();
+		private static readonly List<Form> _answered = new List<Form>();
+		private static bool _answering;
+
+		/// <summary>Presses the button of the next message box shown; its caption goes into captions.</summary>
+		public static void AnswerMessageBox(string button, List<string> captions)
+		{
+			_answers.Enqueue(new KeyValuePair<string, List<string>>(button, captions));
+			if (_answering) return;
+			_answering = true;
+			Application.Idle += delegate
+			{
+				if (_answers.Count == 0) return;
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form.GetType().FullName != "System.Windows.Forms.MessageBox+MessageBoxForm" || !form.Visible || _answered.Contains(form)) continue;
+					_answered.Add(form);
+					KeyValuePair<string, List<string>> answer = _answers.Dequeue();
+					if (answer.Value != null) answer.Value.Add(form.Text);
+					foreach (Control control in form.Controls)
+						if (control is Button && control.Text.Replace("&", "") == answer.Key) { ((Button)control).PerformClick(); return; }
+					return;
+				}
+			};
 		}
 
 		/// <summary>Answers the next modal dialog of type T as a user would, once it is shown.</summary>
