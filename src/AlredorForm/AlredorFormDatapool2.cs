@@ -93,6 +93,10 @@ namespace Alredor.Common.AlredorForm {
 
 		private void _clientHistory_OnClientRemoved(object sender, EventArgs e) {
 			Control ctrl = (Control)((ClientHistoryParam)sender).ClientControl;
+			// The current client stays: a datapool change keeps it as the only entry.
+			if (ctrl == this._currentClient) {
+				return;
+			}
 			// Search result controls are only hidden so they can be shown again. Other controls
 			// are disposed and removed from the form.
 			if (ctrl is ISearchResultClientControl) {

@@ -75,7 +75,8 @@ namespace DevExpress.XtraTreeList
 		private object _dataSource;
 		private object _selectImageList;
 		private BorderStyles _borderStyle;
-		private bool _clearing;
+		private TreeListNode _focused;
+		private bool _selecting;
 
 		public event BeforeFocusNodeEventHandler BeforeFocusNode;
 		public event NodeEventHandler AfterFocusNode;
@@ -121,10 +122,33 @@ namespace DevExpress.XtraTreeList
 			set { _dataSource = value; RefreshDataSource(); }
 		}
 
+		/// <summary>Focusing a node asks BeforeFocusNode (CanFocus false refuses it), then tells AfterFocusNode.</summary>
 		public TreeListNode FocusedNode
 		{
-			get { return SelectedNode == null ? null : (TreeListNode)SelectedNode.Tag; }
-			set { SelectedNode = value == null ? null : value.TreeNode; }
+			get { return _focused; }
+			set
+			{
+				if (value == _focused) return;
+				if (value != null && !CanFocus(value)) return;
+				SelectSilently(value);
+				if (value != null && AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs(value));
+			}
+		}
+
+		private bool CanFocus(TreeListNode node)
+		{
+			if (BeforeFocusNode == null) return true;
+			BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(_focused, node);
+			BeforeFocusNode(this, args);
+			return args.CanFocus;
+		}
+
+		private void SelectSilently(TreeListNode node)
+		{
+			_focused = node;
+			_selecting = true;
+			SelectedNode = node == null ? null : node.TreeNode;
+			_selecting = false;
 		}
 
 		public void BeginInit() { }
@@ -172,6 +196,7 @@ namespace DevExpress.XtraTreeList
 		/// <summary>Builds the nodes anew from the DataSource's records.</summary>
 		public void RefreshDataSource()
 		{
+			object focusedRecord = _focused == null ? null : _focused.Record;
 			ClearNodes();
 			IList records = _dataSource as IList;
 			if (records == null) return;
@@ -193,6 +218,8 @@ namespace DevExpress.XtraTreeList
 			BeginUpdate();
 			AddNodes(roots, list, _nodes, base.Nodes);
 			EndUpdate();
+			if (focusedRecord != null)
+				SelectSilently(Find(_nodes, delegate(TreeListNode node) { return node.Record == focusedRecord; }));
 		}
 
 		private void AddNodes(List<object> records, List<object> all, TreeListNodes nodes, TreeNodeCollection treeNodes)
@@ -243,11 +270,11 @@ namespace DevExpress.XtraTreeList
 
 		public void ClearNodes()
 		{
-			_clearing = true;
-			SelectedNode = null;
+			SelectSilently(null);
 			_nodes.Clear();
+			_selecting = true;
 			base.Nodes.Clear();
-			_clearing = false;
+			_selecting = false;
 		}
 
 		private TreeListNode Find(TreeListNodes nodes, Predicate<TreeListNode> match)
@@ -284,8 +311,10 @@ namespace DevExpress.XtraTreeList
 			if (node == null) return;
 			IList records = _dataSource as IList;
 			if (records != null) RemoveRecords(node, records);
-			if (FocusedNode == node) { _clearing = true; SelectedNode = null; _clearing = false; }
+			if (_focused == node) SelectSilently(null);
+			_selecting = true;
 			node.TreeNode.Remove();
+			_selecting = false;
 			TreeListNodes owner = node.ParentNode == null ? _nodes : node.ParentNode.Nodes;
 			owner.Remove(node);
 		}
@@ -309,28 +338,20 @@ namespace DevExpress.XtraTreeList
 			return info;
 		}
 
+		/// <summary>A node the user selects is focused the same way.</summary>
 		protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
 		{
 			base.OnBeforeSelect(e);
-			if (_clearing || e.Node == null || BeforeFocusNode == null) return;
-			BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(FocusedNode, (TreeListNode)e.Node.Tag);
-			BeforeFocusNode(this, args);
-			e.Cancel = !args.CanFocus;
+			if (_selecting || e.Node == null) return;
+			e.Cancel = !CanFocus((TreeListNode)e.Node.Tag);
 		}
 
 		protected override void OnAfterSelect(TreeViewEventArgs e)
 		{
 			base.OnAfterSelect(e);
-			if (_clearing || e.Node == null) return;
-			if (AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs((TreeListNode)e.Node.Tag));
-		}
-
-		protected override void OnMouseDown(MouseEventArgs e)
-		{
-			// A click focuses the node under the mouse, as a tree list does.
-			TreeViewHitTestInfo hit = HitTest(e.Location);
-			if (hit.Node != null && e.Button == MouseButtons.Left) SelectedNode = hit.Node;
-			base.OnMouseDown(e);
+			if (_selecting || e.Node == null) return;
+			_focused = (TreeListNode)e.Node.Tag;
+			if (AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs(_focused));
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)

@@ -133,4 +133,21 @@ namespace Alredor.Common.Tests
 		public void Delete() { }
 		public void Print(PrintMode printMode) { }
 	}
+
+	/// <summary>A caller's search result view: a count of records and its result item.</summary>
+	public class TestSearchView : AlredorClientControl, ISearchResultClientControl
+	{
+		public readonly List<string> Calls = new List<string>();
+		public int Count;
+		public SearchResultItem Item;
+		public IDockControl CalculateDockControl { get { return null; } }
+		public IDockControl DetailDockControl { get { return null; } }
+		public void ClientAdded() { Calls.Add("ClientAdded"); }
+		public void ClientActivated() { Calls.Add("ClientActivated"); }
+		public void ClientLeave() { Calls.Add("ClientLeave"); }
+		public void Translate() { }
+		public IAlredorGridControl GridControl { get { return null; } }
+		public SearchResultItem SearchResultItem { get { return Item; } }
+		public int GetDataCount() { return Count; }
+	}
 }
