@@ -252,7 +252,7 @@ namespace DevExpress.XtraEditors
 		{
 			if (!_settingText)
 			{
-				_editValue = Text;
+				_editValue = Text.Length == 0 ? null : Text;
 				if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
 			}
 			base.OnTextChanged(e);
@@ -268,7 +268,7 @@ namespace DevExpress.XtraEditors
 	/// <summary>A text edit with Properties.Buttons shown as buttons inside the box's right edge.</summary>
 	public class ButtonEdit : TextEdit
 	{
-		private readonly List<Button> _buttonControls = new List<Button>();
+		private readonly List<Label> _buttonControls = new List<Label>();
 
 		public event ButtonPressedEventHandler ButtonClick;
 
@@ -283,17 +283,17 @@ namespace DevExpress.XtraEditors
 
 		private void BuildButtons()
 		{
-			foreach (Button b in _buttonControls) { Controls.Remove(b); b.Dispose(); }
+			foreach (Label b in _buttonControls) { Controls.Remove(b); b.Dispose(); }
 			_buttonControls.Clear();
 			foreach (EditorButton editorButton in Properties.Buttons)
 			{
 				EditorButton current = editorButton;
-				Button button = new Button();
+				Label button = new Label();
 				button.Dock = DockStyle.Right;
-				button.Cursor = Cursors.Default;
+				button.Cursor = Cursors.Hand;
 				button.BackColor = SystemColors.Control;
-				button.Padding = Padding.Empty;
-				button.Font = new Font(Font.FontFamily, Font.Size * 0.85f);
+				button.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+				button.TextAlign = ContentAlignment.MiddleCenter;
 				button.Text = current.Kind == ButtonPredefines.Combo ? "▼" : current.Caption;
 				button.Width = current.Kind == ButtonPredefines.Combo ? 18 : Math.Max(18, TextRenderer.MeasureText(button.Text ?? string.Empty, Font).Width + 10);
 				button.Enabled = current.Enabled;
@@ -308,8 +308,8 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
-		/// <summary>The WinForms button that shows the editor button at index.</summary>
-		public Button GetButtonControl(int index) { return _buttonControls[index]; }
+		/// <summary>Clicks the editor button at index, as the user does.</summary>
+		public void PerformButtonClick(int index) { OnButtonClick(new ButtonPressedEventArgs(Properties.Buttons[index])); }
 
 		protected virtual void OnButtonClick(ButtonPressedEventArgs e)
 		{

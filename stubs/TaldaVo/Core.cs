@@ -58,9 +58,10 @@ namespace TaldaVo
 			return GetString(key);
 		}
 
-		/// <summary>Translates the control's text and its children's.</summary>
+		/// <summary>Translates the control's text and its children's; an edit box's or a list's text is its value and stays.</summary>
 		public void Translate(Control control)
 		{
+			if (control is TextBoxBase || control is ListControl) return;
 			if (!string.IsNullOrEmpty(control.Text) || control.Tag is string)
 				control.Text = TranslateText(control, control.Text, delegate { return control.Tag; }, delegate(object tag) { control.Tag = tag; });
 			ToolStrip strip = control as ToolStrip;

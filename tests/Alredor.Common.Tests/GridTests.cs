@@ -229,7 +229,7 @@ namespace Alredor.Common.Tests
 		private static void Search(Alredor.Common.SelectForm.SelectForm form, string text)
 		{
 			form.SearchKey = text;
-			((ButtonEdit)form.Controls["_beSuchtext"]).GetButtonControl(0).PerformClick();
+			((ButtonEdit)form.Controls["_beSuchtext"]).PerformButtonClick(0);
 		}
 
 		private static GridView View(Alredor.Common.SelectForm.SelectForm form)
