@@ -174,8 +174,8 @@ namespace DevExpress.XtraEditors
 
 		public bool AllowFocus
 		{
-			get { return GetStyle(ControlStyles.Selectable); }
-			set { SetStyle(ControlStyles.Selectable, value); }
+			get { return TabStop; }
+			set { TabStop = value; }
 		}
 
 		public new object ImageList

@@ -41,44 +41,68 @@ namespace DevExpress.XtraNavBar
 
 	public class NavBarGroupControlContainer : Panel { }
 
+	/// <summary>A group's caption bar: its large image at the left, the caption beside it.</summary>
+	public class NavBarCaptionBar : Label
+	{
+		public Image LargeImage { get; set; }
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			int left = 4;
+			if (LargeImage != null)
+			{
+				e.Graphics.DrawImage(LargeImage, left, (Height - LargeImage.Height) / 2, LargeImage.Width, LargeImage.Height);
+				left += LargeImage.Width + 6;
+			}
+			TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(left, 0, Width - left, Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+		}
+	}
+
 	/// <summary>A group: a caption bar, and below it, while Expanded, its control container of GroupClientHeight.</summary>
 	public class NavBarGroup
 	{
 		private string _caption = string.Empty;
 		private bool _expanded;
 		internal NavBarControl NavBar;
-		internal readonly Label CaptionBar;
+		private readonly NavBarCaptionBar _captionBar;
 
 		public NavBarGroup()
 		{
-			CaptionBar = new Label();
-			CaptionBar.Height = 36;
-			CaptionBar.TextAlign = ContentAlignment.MiddleLeft;
-			CaptionBar.ImageAlign = ContentAlignment.MiddleLeft;
-			CaptionBar.BackColor = SystemColors.ControlDark;
-			CaptionBar.ForeColor = Color.White;
-			CaptionBar.Cursor = Cursors.Hand;
-			CaptionBar.Click += delegate { Expanded = !Expanded; };
+			_captionBar = new NavBarCaptionBar();
+			_captionBar.Height = 36;
+			_captionBar.BackColor = SystemColors.ControlDark;
+			_captionBar.ForeColor = Color.White;
+			_captionBar.Cursor = Cursors.Hand;
+			_captionBar.Click += delegate { Expanded = !Expanded; };
 		}
+
+		/// <summary>The bar showing the caption; a click on it expands or collapses the group.</summary>
+		public NavBarCaptionBar CaptionBar() { return _captionBar; }
 
 		public string Name { get; set; }
 		public object Tag { get; set; }
-		public int GroupClientHeight { get; set; }
-		public NavBarGroupStyle GroupStyle { get; set; }
-		public NavBarGroupControlContainer ControlContainer { get; set; }
+		private int _groupClientHeight;
+		private NavBarGroupStyle _groupStyle;
+		private NavBarGroupControlContainer _controlContainer;
+		private int _largeImageIndex = -1;
 
-		public int LargeImageIndex { get; set; }
+		public int GroupClientHeight { get { return _groupClientHeight; } set { _groupClientHeight = value; Relayout(); } }
+		public NavBarGroupStyle GroupStyle { get { return _groupStyle; } set { _groupStyle = value; Relayout(); } }
+		public NavBarGroupControlContainer ControlContainer { get { return _controlContainer; } set { _controlContainer = value; Relayout(); } }
+		public int LargeImageIndex { get { return _largeImageIndex; } set { _largeImageIndex = value; Relayout(); } }
+
+		private void Relayout() { if (NavBar != null) NavBar.LayoutGroups(); }
 
 		public string Caption
 		{
 			get { return _caption; }
-			set { _caption = value; CaptionBar.Text = value; }
+			set { _caption = value; _captionBar.Text = value; }
 		}
 
 		public bool Expanded
 		{
 			get { return _expanded; }
-			set { _expanded = value; if (NavBar != null) NavBar.LayoutGroups(); }
+			set { _expanded = value; Relayout(); }
 		}
 	}
 
@@ -137,11 +161,11 @@ namespace DevExpress.XtraNavBar
 			int width = ClientSize.Width;
 			foreach (NavBarGroup group in _groups)
 			{
-				Label bar = group.CaptionBar;
+				NavBarCaptionBar bar = group.CaptionBar();
 				if (bar.Parent != this) Controls.Add(bar);
 				if (_appearance.GroupHeader.Font != null) bar.Font = _appearance.GroupHeader.Font;
-				bar.Image = _largeImages != null && group.LargeImageIndex >= 0 && group.LargeImageIndex < _largeImages.Images.Count ? _largeImages.Images[group.LargeImageIndex] : null;
-				bar.Padding = new Padding(bar.Image != null ? bar.Image.Width + 6 : 4, 0, 0, 0);
+				bar.LargeImage = _largeImages != null && group.LargeImageIndex >= 0 && group.LargeImageIndex < _largeImages.Images.Count ? _largeImages.Images[group.LargeImageIndex] : null;
+				bar.Invalidate();
 				bar.SetBounds(0, y, width, bar.Height);
 				y += bar.Height;
 				NavBarGroupControlContainer container = group.ControlContainer;
