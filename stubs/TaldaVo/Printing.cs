@@ -1,6 +1,7 @@
-// Stand-in for TaldaVo.Drawing.Printing (the maker's framework): a report laid out page by page on
-// WinForms' printing, and a print manager whose printer is a stand-in (no printer here): it renders
-// the pages into PNG files in the folder NAVIMAT_PRINT_DIR names (default: the temp folder).
+// Stand-in for TaldaVo.Drawing.Printing (the maker's framework): a report laid out page by page with
+// WinForms' page settings, and a print manager whose printer is a stand-in (no printer here): it
+// renders the pages into PNG files in the folder NAVIMAT_PRINT_DIR names (default: the temp folder),
+// and its preview shows the same pages in a window.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,6 +13,33 @@ using System.Windows.Forms;
 
 namespace TaldaVo.Drawing.Printing
 {
+	/// <summary>A text or (without text) a line of a laid-out page, in millimetres.</summary>
+	public class PrintItem
+	{
+		internal Font Font;
+		public string Text { get; internal set; }
+		public float X { get; internal set; }
+		public float Y { get; internal set; }
+		public float X2 { get; internal set; }
+		public float Y2 { get; internal set; }
+		public bool Bold { get; internal set; }
+		public StringAlignment Alignment { get; internal set; }
+
+		internal void Draw(Graphics g)
+		{
+			if (Text == null)
+			{
+				using (Pen pen = new Pen(Color.Black, 0.2f)) g.DrawLine(pen, X, Y, X2, Y2);
+				return;
+			}
+			using (StringFormat format = new StringFormat())
+			{
+				format.Alignment = Alignment;
+				g.DrawString(Text, Font, Brushes.Black, X, Y, format);
+			}
+		}
+	}
+
 	/// <summary>
 	/// A report; positions are millimetres within the printable area PageBounds. For each page the
 	/// header, the body (going on on a new page where it reaches the footer) and the footer are laid out.
@@ -19,18 +47,16 @@ namespace TaldaVo.Drawing.Printing
 	public class meldavelBaseReport
 	{
 		private const float LineHeight = 5f;
-		private readonly List<List<Action<Graphics>>> _pages = new List<List<Action<Graphics>>>();
-		private readonly Font _font = new Font("Arial", 10f);
-		private readonly Font _boldFont = new Font("Arial", 10f, FontStyle.Bold);
+		private readonly List<List<PrintItem>> _pages = new List<List<PrintItem>>();
+		private readonly Font _font = new Font("Arial", 3.5f, GraphicsUnit.World);
+		private readonly Font _boldFont = new Font("Arial", 3.5f, FontStyle.Bold, GraphicsUnit.World);
 		private readonly Graphics _measure = Graphics.FromImage(new Bitmap(1, 1));
-		private List<Action<Graphics>> _page;
+		private List<PrintItem> _page;
 		private bool _inBody;
 		private RectangleF _pageBounds;
-		private int _printedPage;
 
 		public meldavelBaseReport()
 		{
-			_measure.PageUnit = GraphicsUnit.Millimeter;
 			Margins = new Margins(20, 10, 10, 10);
 		}
 
@@ -41,6 +67,9 @@ namespace TaldaVo.Drawing.Printing
 		public float FooterHeight { get; set; }
 		public RectangleF PageBounds { get { return _pageBounds; } }
 		public int PageCount { get { return _pages.Count; } }
+
+		/// <summary>The laid-out pages, each its texts and lines.</summary>
+		public IList<List<PrintItem>> Pages { get { return _pages; } }
 		internal PageSettings PageSettings { get; private set; }
 
 		public virtual void OnPrintPageHeader() { }
@@ -71,21 +100,18 @@ namespace TaldaVo.Drawing.Printing
 
 		public void DrawString(string text, float x, float y, bool bold)
 		{
-			Font font = bold ? _boldFont : _font;
-			_page.Add(delegate(Graphics g) { g.DrawString(text, font, Brushes.Black, x, y); });
+			_page.Add(new PrintItem { Text = text ?? string.Empty, X = x, Y = y, Bold = bold, Font = bold ? _boldFont : _font });
 		}
 
 		/// <summary>With Far the text ends at x, with Center it is centred on x.</summary>
 		public void DrawString(string text, float x, float y, StringAlignment alignment)
 		{
-			StringFormat format = new StringFormat();
-			format.Alignment = alignment;
-			_page.Add(delegate(Graphics g) { g.DrawString(text, _font, Brushes.Black, x, y, format); });
+			_page.Add(new PrintItem { Text = text ?? string.Empty, X = x, Y = y, Alignment = alignment, Font = _font });
 		}
 
 		public void DrawLine(float x1, float y1, float x2, float y2)
 		{
-			_page.Add(delegate(Graphics g) { using (Pen pen = new Pen(Color.Black, 0.2f)) g.DrawLine(pen, x1, y1, x2, y2); });
+			_page.Add(new PrintItem { X = x1, Y = y1, X2 = x2, Y2 = y2 });
 		}
 
 		public void DrawMultiLine(string text, float x, StringAlignment alignment)
@@ -129,7 +155,7 @@ namespace TaldaVo.Drawing.Printing
 		private void StartPage()
 		{
 			PageNo++;
-			_page = new List<Action<Graphics>>();
+			_page = new List<PrintItem>();
 			_pages.Add(_page);
 			bool inBody = _inBody;
 			_inBody = false;
@@ -164,46 +190,38 @@ namespace TaldaVo.Drawing.Printing
 			EndPage();
 		}
 
+		/// <summary>
+		/// The page in millimetres: the paper's size, A4 where no printer tells it. Without an
+		/// installed printer Mono's PageSettings refuses to give its values, so the orientation that
+		/// OnQueryPageSettings set is read from the field that holds it.
+		/// </summary>
 		private static SizeF PageSizeMm(PageSettings settings)
 		{
 			float width = 210f, height = 297f;
+			bool landscape;
 			try
 			{
+				landscape = settings.Landscape;
 				width = settings.PaperSize.Width * 0.254f;
 				height = settings.PaperSize.Height * 0.254f;
 			}
-			catch (Exception) { }
-			return settings.Landscape ? new SizeF(height, width) : new SizeF(width, height);
+			catch (InvalidPrinterException)
+			{
+				System.Reflection.FieldInfo field = typeof(PageSettings).GetField("landscape", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				landscape = field != null && (bool)field.GetValue(settings);
+			}
+			return landscape ? new SizeF(height, width) : new SizeF(width, height);
 		}
 
-		/// <summary>Draws page index (from 0) with g in hundredths of an inch at the page's corner.</summary>
+		/// <summary>Draws page index (from 0) with g, millimetres from the page's corner.</summary>
 		internal void DrawPage(Graphics g, int index)
 		{
 			GraphicsState state = g.Save();
-			g.PageUnit = GraphicsUnit.Millimeter;
+			g.PageUnit = GraphicsUnit.Pixel;
+			g.ScaleTransform(g.DpiX / 25.4f, g.DpiY / 25.4f);
 			g.TranslateTransform(Margins.Left, Margins.Top);
-			foreach (Action<Graphics> draw in _pages[index]) draw(g);
+			foreach (PrintItem item in _pages[index]) item.Draw(g);
 			g.Restore(state);
-		}
-
-		/// <summary>A print document of the laid-out pages.</summary>
-		public PrintDocument CreateDocument(string documentName)
-		{
-			PrintDocument document = new PrintDocument();
-			document.DocumentName = documentName;
-			document.BeginPrint += delegate
-			{
-				_printedPage = 0;
-				Layout(document.DefaultPageSettings);
-			};
-			document.QueryPageSettings += delegate(object sender, QueryPageSettingsEventArgs e) { OnQueryPageSettings(e); };
-			document.PrintPage += delegate(object sender, PrintPageEventArgs e)
-			{
-				DrawPage(e.Graphics, _printedPage);
-				_printedPage++;
-				e.HasMorePages = _printedPage < _pages.Count;
-			};
-			return document;
 		}
 
 		internal SizeF PageSize { get { return PageSizeMm(PageSettings); } }
@@ -226,44 +244,65 @@ namespace TaldaVo.Drawing.Printing
 				_propertyManager.GetInt("TopMargin"), _propertyManager.GetInt("BottomMargin"));
 		}
 
-		/// <summary>Shows WinForms' print preview of the report.</summary>
+		/// <summary>
+		/// Shows the report's pages in a preview window. WinForms' PrintPreviewDialog needs an
+		/// installed printer under Mono, and there is none here, so the window shows the pages as the
+		/// printer stand-in renders them.
+		/// </summary>
 		public void PreviewReport(meldavelBaseReport report, string documentName)
 		{
 			ApplyMargins(report);
-			using (PrintPreviewDialog dialog = new PrintPreviewDialog())
+			report.Layout(new PageSettings());
+			using (Form preview = new Form())
 			{
-				dialog.Document = report.CreateDocument(documentName);
-				dialog.ShowDialog();
+				preview.Text = documentName;
+				preview.Size = new Size(700, 800);
+				preview.StartPosition = FormStartPosition.CenterScreen;
+				FlowLayoutPanel pages = new FlowLayoutPanel();
+				pages.Dock = DockStyle.Fill;
+				pages.AutoScroll = true;
+				pages.FlowDirection = FlowDirection.TopDown;
+				pages.WrapContents = false;
+				pages.BackColor = SystemColors.AppWorkspace;
+				for (int i = 0; i < report.PageCount; i++)
+				{
+					PictureBox page = new PictureBox();
+					page.Image = Render(report, i, 75f);
+					page.Size = page.Image.Size;
+					page.Margin = new Padding(10);
+					pages.Controls.Add(page);
+				}
+				preview.Controls.Add(pages);
+				preview.ShowDialog();
+				foreach (Control page in pages.Controls) ((PictureBox)page).Image.Dispose();
 			}
+		}
+
+		private static Bitmap Render(meldavelBaseReport report, int index, float dpi)
+		{
+			SizeF size = report.PageSize;
+			Bitmap page = new Bitmap((int)(size.Width / 25.4f * dpi), (int)(size.Height / 25.4f * dpi));
+			page.SetResolution(dpi, dpi);
+			using (Graphics g = Graphics.FromImage(page))
+			{
+				g.Clear(Color.White);
+				g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+				report.DrawPage(g, index);
+			}
+			return page;
 		}
 
 		/// <summary>The printer stand-in: each page becomes documentName_&lt;n&gt;.png in NAVIMAT_PRINT_DIR.</summary>
 		public void PrintReport(meldavelBaseReport report, string documentName)
 		{
 			ApplyMargins(report);
-			PageSettings settings;
-			try { settings = new PageSettings(); }
-			catch (Exception) { settings = null; }
-			report.Layout(settings ?? new PageSettings());
+			report.Layout(new PageSettings());
 			string folder = Environment.GetEnvironmentVariable("NAVIMAT_PRINT_DIR");
 			if (string.IsNullOrEmpty(folder)) folder = Path.GetTempPath();
 			Directory.CreateDirectory(folder);
-			const float dpi = 100f;
-			SizeF size = report.PageSize;
 			for (int i = 0; i < report.PageCount; i++)
-			{
-				using (Bitmap page = new Bitmap((int)(size.Width / 25.4f * dpi), (int)(size.Height / 25.4f * dpi)))
-				{
-					page.SetResolution(dpi, dpi);
-					using (Graphics g = Graphics.FromImage(page))
-					{
-						g.Clear(Color.White);
-						g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
-						report.DrawPage(g, i);
-					}
+				using (Bitmap page = Render(report, i, 100f))
 					page.Save(Path.Combine(folder, documentName + "_" + (i + 1) + ".png"), ImageFormat.Png);
-				}
-			}
 		}
 
 		/// <summary>No printer to choose here: answers OK.</summary>
