@@ -165,18 +165,18 @@ namespace TaldaVo.Drawing
 			meldavelCoordSystem system = ViewCoordPosRightAxis ? _graphic.RightCoordSystem : _graphic.LeftCoordSystem;
 			if (!ViewCoordPos || system == null)
 			{
-				_toolTip.Hide(this);
+				_toolTip.SetToolTip(this, null);
 				return;
 			}
 			PointF point = new PointF((e.X - AutoScrollPosition.X) * _graphic.Size.Width / DrawSize.Width,
 				(e.Y - AutoScrollPosition.Y) * _graphic.Size.Height / DrawSize.Height);
 			if (!system.FrameRect.Contains(point))
 			{
-				_toolTip.Hide(this);
+				_toolTip.SetToolTip(this, null);
 				return;
 			}
 			PointF value = system.ValueAt(point);
-			_toolTip.Show(string.Format("x: {0:0.###}  y: {1:0.###}", value.X, value.Y), this, e.X + 12, e.Y + 12);
+			_toolTip.SetToolTip(this, string.Format("x: {0:0.###}  y: {1:0.###}", value.X, value.Y));
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace Alredor.Common.Tests
 	public static class Db
 	{
 		public static readonly Guid LandDe = Guid.NewGuid(), LandUs = Guid.NewGuid();
-		public static readonly Guid Norm = Guid.NewGuid(), Lwerk = Guid.NewGuid(), Vgl = Guid.NewGuid();
+		public static readonly Guid Norm = Guid.NewGuid(), Lwerk = Guid.NewGuid(), Vgl = Guid.NewGuid(), VglLwerk = Guid.NewGuid();
 		public static readonly Guid Anly = Guid.NewGuid(), WksNorm = Guid.NewGuid(), WksLwerk = Guid.NewGuid();
 		public static readonly Guid Que = Guid.NewGuid();
 
@@ -51,10 +51,10 @@ namespace Alredor.Common.Tests
 			Exec("INSERT INTO land VALUES (@p0,'D','Deutschland','Germany'), (@p1,'USA','Vereinigte Staaten','United States')", LandDe, LandUs);
 			Exec("INSERT INTO norm (norm_id,norm_bezeichnung,norm_titel,norm_titel_en,norm_hinweis,norm_hinweis_en,norm_status,norm_land_id) VALUES (@p0,'EN 10088-3','Nichtrostende Stähle','Stainless steels','Ersetzt DIN 17440','Replaces DIN 17440','U',@p1)", Norm, LandDe);
 			Exec("INSERT INTO lwerk VALUES (@p0,'Stahlwerk Nord','G',@p1)", Lwerk, LandUs);
-			Exec("INSERT INTO vgl VALUES (@p0,'1.4301')", Vgl);
+			Exec("INSERT INTO vgl VALUES (@p0,'1.4301'), (@p1,'N-304')", Vgl, VglLwerk);
 			Exec("INSERT INTO anly (anly_id,anly_c2,anly_cr1,anly_cr2,anly_ni1,anly_ni2,anly_b2,anly_basis,anly_caequimax) VALUES (@p0,0.07,17.5,19.5,8,10.5,0.0008,'Fe',0.5)", Anly);
 			Exec("INSERT INTO wks VALUES (@p0,'1.4301','X5CrNi18-10','U',2,@p1,@p2,@p3,NULL)", WksNorm, Anly, Vgl, Norm);
-			Exec("INSERT INTO wks VALUES (@p0,'','Nord 304','G',3,@p1,NULL,NULL,@p2)", WksLwerk, Anly, Lwerk);
+			Exec("INSERT INTO wks VALUES (@p0,'','Nord 304','G',3,@p1,@p2,NULL,@p3)", WksLwerk, Anly, VglLwerk, Lwerk);
 			Guid g1 = Guid.NewGuid(), g2 = Guid.NewGuid();
 			Exec("INSERT INTO wksgrp VALUES (@p0,'Nichtrostend','Stainless'), (@p1,'Austenit','Austenitic')", g1, g2);
 			Exec("INSERT INTO vgl_wksgrp VALUES (@p0,@p1), (@p0,@p2)", Vgl, g1, g2);
