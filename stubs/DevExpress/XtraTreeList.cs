@@ -129,13 +129,13 @@ namespace DevExpress.XtraTreeList
 			set
 			{
 				if (value == _focused) return;
-				if (value != null && !CanFocus(value)) return;
+				if (value != null && !AllowsFocus(value)) return;
 				SelectSilently(value);
 				if (value != null && AfterFocusNode != null) AfterFocusNode(this, new NodeEventArgs(value));
 			}
 		}
 
-		private bool CanFocus(TreeListNode node)
+		private bool AllowsFocus(TreeListNode node)
 		{
 			if (BeforeFocusNode == null) return true;
 			BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(_focused, node);
@@ -343,7 +343,7 @@ namespace DevExpress.XtraTreeList
 		{
 			base.OnBeforeSelect(e);
 			if (_selecting || e.Node == null) return;
-			e.Cancel = !CanFocus((TreeListNode)e.Node.Tag);
+			e.Cancel = !AllowsFocus((TreeListNode)e.Node.Tag);
 		}
 
 		protected override void OnAfterSelect(TreeViewEventArgs e)

@@ -38,10 +38,12 @@ namespace TaldaVo
 		public string GetString(string key)
 		{
 			if (string.IsNullOrEmpty(key)) return key;
-			string text = null;
-			try { text = _resources.GetString(key, new CultureInfo(_culture)); }
-			catch (MissingManifestResourceException) { }
+			CultureInfo culture = CultureInfo.InvariantCulture;
+			try { culture = new CultureInfo(_culture); }
 			catch (CultureNotFoundException) { }
+			string text = null;
+			try { text = _resources.GetString(key, culture); }
+			catch (MissingManifestResourceException) { }
 			return text ?? key;
 		}
 

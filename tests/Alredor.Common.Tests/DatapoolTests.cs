@@ -29,7 +29,7 @@ namespace Alredor.Common.Tests
 		public DatapoolFormTests()
 		{
 			AlredorApp.MainWindow = _main;
-			AlredorApp.LangManager = new AlredorLanguageManager("Alredor.Common.Tests.Texts", typeof(Db));
+			AlredorApp.LangManager = new AlredorLanguageManager("Alredor.Common.Tests.NoTexts", typeof(Db));
 			AlredorApp.PropManager = new AlredorPropertyManager(typeof(DatapoolFormTests));
 			_form = new AlredorFormDatapool2();
 			_form.MdiParent = null;

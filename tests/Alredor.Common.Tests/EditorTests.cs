@@ -136,6 +136,9 @@ namespace Alredor.Common.Tests
 			AlredorLanguageManager lang = new AlredorLanguageManager("Alredor.Common.Tests.Texts", typeof(AlredorLanguageManagerTests));
 			lang.Culture = "en";
 			Assert.Equal("no_such_text", lang.GetString("no_such_text"));
+			lang.Culture = "iv";
+			Assert.Equal("Werkstoffe", lang.GetString("werkstoffe"));
+			lang.Culture = "en";
 			SimpleButton onlyTip = new SimpleButton { ToolTip = "tipp" };
 			lang.Translate(onlyTip);
 			Assert.Equal(";tipp", onlyTip.Tag);
