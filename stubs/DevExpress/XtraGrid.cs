@@ -34,7 +34,6 @@ namespace DevExpress.XtraGrid
 		public ICollection<BaseView> Views { get { return _views; } }
 		public BaseView DefaultView { get { return _defaultView; } }
 		public BaseView FocusedView { get { return _defaultView; } }
-		public BaseView MainView { get { return _defaultView; } }
 
 		protected virtual void RegisterView(BaseView view)
 		{
