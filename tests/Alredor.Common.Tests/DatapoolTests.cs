@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Alredor.Common.AlredorForm;
@@ -128,6 +129,9 @@ namespace Alredor.Common.Tests
 			Assert.Same(view.Detail, _main.DetailDock);
 			Assert.Contains("ActivateDetailDockControl", _main.Calls);
 			Assert.Contains("RefreshEditBarButtons", _main.Calls);
+			_form.SetClientControl(view);
+			Assert.Equal(new[] { "ClientAdded", "ClientActivated", "LoadData" }, view.Calls.ToArray());
+			Assert.Single(_form.Controls.OfType<TestView>());
 		}
 
 		[Fact]

@@ -81,6 +81,9 @@ namespace Alredor.Common.Tests
 			Assert.True(_grid.Save());
 			Assert.Equal("A-Stahl geändert", Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", added));
 			Assert.Equal("B-Stahl", Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", inserted));
+			_grid.DataTable.Rows.Find(inserted).Delete();
+			Assert.True(_grid.UpdateData());
+			Assert.Null(Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", inserted));
 
 			_grid.FocusRowById(Guid.NewGuid());
 			Assert.Equal(0, View.FocusedRowHandle);
