@@ -33,7 +33,7 @@ namespace Alredor.Example
 
 		public MainForm()
 		{
-			Text = AlredorApp.GetProductName();
+			Text = AlredorApp.GetProductNameAndProgVersion();
 			Size = new Size(900, 600);
 			_navigationPanel.Dock = DockStyle.Left;
 			_navigationPanel.Width = 240;
