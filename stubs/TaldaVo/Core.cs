@@ -47,7 +47,7 @@ namespace TaldaVo
 			return text ?? key;
 		}
 
-		private string TranslateText(object owner, string text, Func<object> getTag, Action<object> setTag)
+		private string TranslateText(string text, Func<object> getTag, Action<object> setTag)
 		{
 			string key = text;
 			if (SaveBaseTextInTag)
@@ -65,7 +65,7 @@ namespace TaldaVo
 		{
 			if (control is TextBoxBase || control is ListControl) return;
 			if (!string.IsNullOrEmpty(control.Text) || control.Tag is string)
-				control.Text = TranslateText(control, control.Text, delegate { return control.Tag; }, delegate(object tag) { control.Tag = tag; });
+				control.Text = TranslateText(control.Text, delegate { return control.Tag; }, delegate(object tag) { control.Tag = tag; });
 			ToolStrip strip = control as ToolStrip;
 			if (strip != null)
 				foreach (ToolStripItem item in strip.Items) Translate(item);
@@ -75,7 +75,7 @@ namespace TaldaVo
 		private void Translate(ToolStripItem item)
 		{
 			if (!string.IsNullOrEmpty(item.Text) || item.Tag is string)
-				item.Text = TranslateText(item, item.Text, delegate { return item.Tag; }, delegate(object tag) { item.Tag = tag; });
+				item.Text = TranslateText(item.Text, delegate { return item.Tag; }, delegate(object tag) { item.Tag = tag; });
 			ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
 			if (dropDown != null)
 				foreach (ToolStripItem child in dropDown.DropDownItems) Translate(child);
@@ -88,12 +88,13 @@ namespace TaldaVo
 			{
 				if (component is Control) { Translate((Control)component); continue; }
 				if (component is ToolStripItem) { Translate((ToolStripItem)component); continue; }
-				PropertyDescriptor textProperty = TypeDescriptor.GetProperties(component)["Text"];
-				PropertyDescriptor tagProperty = TypeDescriptor.GetProperties(component)["Tag"];
+				PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(component);
+				PropertyDescriptor textProperty = properties["Text"];
+				PropertyDescriptor tagProperty = properties["Tag"];
 				if (textProperty == null || textProperty.IsReadOnly || tagProperty == null) continue;
 				IComponent current = component;
 				string text = textProperty.GetValue(current) as string;
-				textProperty.SetValue(current, TranslateText(current, text, delegate { return tagProperty.GetValue(current); }, delegate(object tag) { tagProperty.SetValue(current, tag); }));
+				textProperty.SetValue(current, TranslateText(text, delegate { return tagProperty.GetValue(current); }, delegate(object tag) { tagProperty.SetValue(current, tag); }));
 			}
 		}
 	}

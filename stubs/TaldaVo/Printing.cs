@@ -70,7 +70,9 @@ namespace TaldaVo.Drawing.Printing
 
 		/// <summary>The laid-out pages, each its texts and lines.</summary>
 		public IList<List<PrintItem>> Pages { get { return _pages; } }
-		internal PageSettings PageSettings { get; private set; }
+
+		/// <summary>The laid-out page in millimetres.</summary>
+		internal SizeF PageSize { get; private set; }
 
 		public virtual void OnPrintPageHeader() { }
 		public virtual void OnPrintPageBody() { }
@@ -176,10 +178,9 @@ namespace TaldaVo.Drawing.Printing
 		/// <summary>Lays the pages out for the page settings.</summary>
 		internal void Layout(PageSettings settings)
 		{
-			PageSettings = settings;
 			OnQueryPageSettings(new QueryPageSettingsEventArgs(settings));
-			SizeF page = PageSizeMm(settings);
-			_pageBounds = new RectangleF(0, 0, page.Width - Margins.Left - Margins.Right, page.Height - Margins.Top - Margins.Bottom);
+			PageSize = PageSizeMm(settings);
+			_pageBounds = new RectangleF(0, 0, PageSize.Width - Margins.Left - Margins.Right, PageSize.Height - Margins.Top - Margins.Bottom);
 			_pages.Clear();
 			PageNo = 0;
 			_inBody = false;
@@ -223,8 +224,6 @@ namespace TaldaVo.Drawing.Printing
 			foreach (PrintItem item in _pages[index]) item.Draw(g);
 			g.Restore(state);
 		}
-
-		internal SizeF PageSize { get { return PageSizeMm(PageSettings); } }
 	}
 
 	/// <summary>Previews and prints reports; margins come from the property manager's LeftMargin, RightMargin, TopMargin and BottomMargin.</summary>
@@ -237,11 +236,13 @@ namespace TaldaVo.Drawing.Printing
 			_propertyManager = propertyManager;
 		}
 
-		private void ApplyMargins(meldavelBaseReport report)
+		/// <summary>Lays the report out with the property manager's margins.</summary>
+		private void LayOut(meldavelBaseReport report)
 		{
-			if (_propertyManager == null) return;
-			report.Margins = new Margins(_propertyManager.GetInt("LeftMargin"), _propertyManager.GetInt("RightMargin"),
-				_propertyManager.GetInt("TopMargin"), _propertyManager.GetInt("BottomMargin"));
+			if (_propertyManager != null)
+				report.Margins = new Margins(_propertyManager.GetInt("LeftMargin"), _propertyManager.GetInt("RightMargin"),
+					_propertyManager.GetInt("TopMargin"), _propertyManager.GetInt("BottomMargin"));
+			report.Layout(new PageSettings());
 		}
 
 		/// <summary>
@@ -251,8 +252,7 @@ namespace TaldaVo.Drawing.Printing
 		/// </summary>
 		public void PreviewReport(meldavelBaseReport report, string documentName)
 		{
-			ApplyMargins(report);
-			report.Layout(new PageSettings());
+			LayOut(report);
 			using (Form preview = new Form())
 			{
 				preview.Text = documentName;
@@ -295,8 +295,7 @@ namespace TaldaVo.Drawing.Printing
 		/// <summary>The printer stand-in: each page becomes documentName_&lt;n&gt;.png in NAVIMAT_PRINT_DIR.</summary>
 		public void PrintReport(meldavelBaseReport report, string documentName)
 		{
-			ApplyMargins(report);
-			report.Layout(new PageSettings());
+			LayOut(report);
 			string folder = Environment.GetEnvironmentVariable("NAVIMAT_PRINT_DIR");
 			if (string.IsNullOrEmpty(folder)) folder = Path.GetTempPath();
 			Directory.CreateDirectory(folder);
