@@ -316,10 +316,13 @@ namespace Alredor.Common
 				{
 					if (wksRow.Table.Columns.IndexOf("lwerk_bezeichnung") == -1)
 					{
-						IDataReader _dbReader = meldavelDataTable.GetDataReader("SELECT lwerk_bezeichnung FROM lwerk WHERE lwerk_id=%ID%", wksRow["wks_lwerk_id"].ToString());
-						if (_dbReader.Read())
-							_sQuelle = _dbReader["lwerk_bezeichnung"].ToString();
-						_dbReader.Dispose();
+						if (wksRow["wks_lwerk_id"] != DBNull.Value)
+						{
+							IDataReader _dbReader = meldavelDataTable.GetDataReader("SELECT lwerk_bezeichnung FROM lwerk WHERE lwerk_id=%ID%", wksRow["wks_lwerk_id"].ToString());
+							if (_dbReader.Read())
+								_sQuelle = _dbReader["lwerk_bezeichnung"].ToString();
+							_dbReader.Dispose();
+						}
 					}
 					else
 						_sQuelle = wksRow["lwerk_bezeichnung"].ToString();

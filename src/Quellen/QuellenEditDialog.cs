@@ -101,11 +101,14 @@ namespace Alredor.Common.Quellen
 
         /// <summary>
         /// Next number is highest plus one, e.g. 41 gives 42. An empty table makes MAX return a
-        /// null value, and parsing its text then throws.
+        /// null value, and the first number is then 1.
         /// </summary>
         public static int GetNewQueNummer()
         {
-            return int.Parse(meldavelDataTable.ExecuteScalar("SELECT MAX(que_nummer) FROM que").ToString()) + 1;
+            object maxNummer = meldavelDataTable.ExecuteScalar("SELECT MAX(que_nummer) FROM que");
+            if (meldavelValue.IsEmtpy(maxNummer))
+                return 1;
+            return int.Parse(maxNummer.ToString()) + 1;
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for TaldaVo.Drawing.Printing (the maker's framework): a report laid out page by page with
 // WinForms' page settings, and a print manager whose printer is a stand-in (no printer here): it
 // renders the pages into PNG files in the folder NAVIMAT_PRINT_DIR names (default: the temp folder),
-// and its preview shows the same pages in a window.
+// its preview shows the same pages in a window, and its printer set-up is a dialog naming that folder.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -296,18 +296,47 @@ namespace TaldaVo.Drawing.Printing
 		public void PrintReport(meldavelBaseReport report, string documentName)
 		{
 			LayOut(report);
-			string folder = Environment.GetEnvironmentVariable("NAVIMAT_PRINT_DIR");
-			if (string.IsNullOrEmpty(folder)) folder = Path.GetTempPath();
+			string folder = PrintFolder();
 			Directory.CreateDirectory(folder);
 			for (int i = 0; i < report.PageCount; i++)
 				using (Bitmap page = Render(report, i, 100f))
 					page.Save(Path.Combine(folder, documentName + "_" + (i + 1) + ".png"), ImageFormat.Png);
 		}
 
-		/// <summary>No printer to choose here: answers OK.</summary>
+		/// <summary>The folder the printer stand-in writes its pages to.</summary>
+		private static string PrintFolder()
+		{
+			string folder = Environment.GetEnvironmentVariable("NAVIMAT_PRINT_DIR");
+			if (string.IsNullOrEmpty(folder))
+				folder = Path.GetTempPath();
+			return folder;
+		}
+
+		/// <summary>The set-up of the one stand-in printer: it names the folder, the user answers OK or Cancel.</summary>
 		public DialogResult ShowPrinterSetup()
 		{
-			return DialogResult.OK;
+			using (Form setup = new Form())
+			{
+				setup.Text = "Drucker";
+				setup.FormBorderStyle = FormBorderStyle.FixedDialog;
+				setup.StartPosition = FormStartPosition.CenterScreen;
+				setup.ClientSize = new Size(360, 90);
+				Label printer = new Label();
+				printer.Text = "PNG -> " + PrintFolder();
+				printer.SetBounds(10, 10, 340, 40);
+				Button ok = new Button();
+				ok.Text = "OK";
+				ok.DialogResult = DialogResult.OK;
+				ok.SetBounds(190, 55, 75, 25);
+				Button cancel = new Button();
+				cancel.Text = "Cancel";
+				cancel.DialogResult = DialogResult.Cancel;
+				cancel.SetBounds(275, 55, 75, 25);
+				setup.Controls.AddRange(new Control[] { printer, ok, cancel });
+				setup.AcceptButton = ok;
+				setup.CancelButton = cancel;
+				return setup.ShowDialog();
+			}
 		}
 	}
 }

@@ -109,12 +109,33 @@ namespace TaldaVo.Windows.Forms.Table
 	{
 		private readonly List<meldavelTableStyle> _styles = new List<meldavelTableStyle>();
 		private readonly List<meldavelTableRow> _rows = new List<meldavelTableRow>();
+		private readonly Control _owner;
+		private Rectangle _layoutRect;
 
-		public Table() { LayoutRect = new Rectangle(0, 0, 400, 300); }
+		internal Table(Control owner)
+		{
+			_owner = owner;
+			_layoutRect = new Rectangle(0, 0, 400, 300);
+		}
 
 		public List<meldavelTableStyle> Styles { get { return _styles; } }
 		public List<meldavelTableRow> Rows { get { return _rows; } }
-		public Rectangle LayoutRect { get; set; }
+
+		/// <summary>Setting it lays the rows and their cells out to its width and redraws the table.</summary>
+		public Rectangle LayoutRect
+		{
+			get { return _layoutRect; }
+			set
+			{
+				_layoutRect = value;
+				foreach (meldavelTableRow row in _rows)
+				{
+					row.Width = value.Width;
+					row.Cells.AutoLayout();
+				}
+				_owner.Invalidate();
+			}
+		}
 
 		/// <summary>A row as wide as LayoutRect, not yet in Rows.</summary>
 		public meldavelTableRow NewRow()
@@ -126,10 +147,11 @@ namespace TaldaVo.Windows.Forms.Table
 	/// <summary>Paints its Table: rows top down, cells left to right.</summary>
 	public class meldavelTableControl : UserControl
 	{
-		private readonly Table _table = new Table();
+		private readonly Table _table;
 
 		public meldavelTableControl()
 		{
+			_table = new Table(this);
 			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint, true);
 			BackColor = Color.White;
 			AutoScroll = true;

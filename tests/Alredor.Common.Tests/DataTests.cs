@@ -105,6 +105,10 @@ namespace Alredor.Common.Tests
 			Assert.Equal("Nord 304 / USA - Stahlwerk Nord", WerkstoffHelper.GetWksFullName(table.Rows[0]));
 			table = TaldaVo.Data.meldavelDataTable.GetDataTable("SELECT wks_id,wks_name,wks_nummer,wks_norm_id,wks_lwerk_id FROM wks WHERE wks_id=%ID%", Db.WksNorm.ToString());
 			Assert.Equal("EN 10088-3", WerkstoffHelper.GetQuelleName(table.Rows[0]));
+			Guid ohneQuelle = Guid.NewGuid();
+			Db.Exec("INSERT INTO wks (wks_id,wks_name) VALUES (@p0,'Ohne Quelle')", ohneQuelle);
+			table = TaldaVo.Data.meldavelDataTable.GetDataTable("SELECT wks_id,wks_name,wks_nummer,wks_norm_id,wks_lwerk_id FROM wks WHERE wks_id=%ID%", ohneQuelle.ToString());
+			Assert.Equal("", WerkstoffHelper.GetQuelleName(table.Rows[0]));
 		}
 
 		[Fact]
@@ -233,6 +237,21 @@ namespace Alredor.Common.Tests
 			Assert.Equal("U", Db.Scalar("SELECT que_status FROM que WHERE que_id=@p0", new Guid(id)));
 			Assert.Equal(8, Db.Scalar("SELECT que_nummer FROM que WHERE que_id=@p0", new Guid(id)));
 			Assert.Equal(9, QuellenEditDialog.GetNewQueNummer());
+		}
+
+		[Fact]
+		public void FirstSourceGetsNumberOne()
+		{
+			Db.Exec("DELETE FROM que");
+			Db.WhenShown<QuellenEditDialog>(SaveFirstSource);
+			string id = QuellenEditDialog.New();
+			Assert.Equal(1, Db.Scalar("SELECT que_nummer FROM que WHERE que_id=@p0", new Guid(id)));
+		}
+
+		private static void SaveFirstSource(QuellenEditDialog dialog)
+		{
+			dialog.Controls["_tbNameDe"].Text = "Erste Quelle";
+			((Button)dialog.AcceptButton).PerformClick();
 		}
 
 		[Fact]

@@ -152,14 +152,28 @@ namespace Alredor.Common.Tests
 			Assert.True(plain.PageBounds.Width > plain.PageBounds.Height);
 		}
 
+		private static void CancelPrinterSetup(Form setup)
+		{
+			((Button)setup.CancelButton).PerformClick();
+		}
+
+		private static void ConfirmPrinterSetup(Form setup)
+		{
+			((Button)setup.AcceptButton).PerformClick();
+		}
+
 		[Fact]
 		public void PrintModes()
 		{
 			using (TestView view = new TestView())
 			{
 				view.Print(new AlredorWerkstoffReport(Db.WksNorm), "direkt", PrintMode.DirectPrint);
-				view.Print(new AlredorWerkstoffReport(Db.WksLwerk), "auswahl", PrintMode.SelectPrinter);
 				Assert.True(File.Exists(Path.Combine(_folder, "direkt_1.png")));
+				Db.WhenShown<Form>(CancelPrinterSetup);
+				view.Print(new AlredorWerkstoffReport(Db.WksLwerk), "abgebrochen", PrintMode.SelectPrinter);
+				Assert.False(File.Exists(Path.Combine(_folder, "abgebrochen_1.png")));
+				Db.WhenShown<Form>(ConfirmPrinterSetup);
+				view.Print(new AlredorWerkstoffReport(Db.WksLwerk), "auswahl", PrintMode.SelectPrinter);
 				Assert.True(File.Exists(Path.Combine(_folder, "auswahl_1.png")));
 				bool shown = false;
 				Db.WhenShown<Form>(dialog => { shown = dialog.Text == "vorschau" && dialog.Controls[0].Controls.Count == 1; dialog.Close(); });

@@ -56,6 +56,20 @@ namespace Alredor.Common.Tests
 		}
 
 		[Fact]
+		public void RowsFollowTheWidth()
+		{
+			using (AlredorDetailTable table = Table())
+			{
+				table.AddWerkstoffInfoAndQuelle(Db.WksNorm, true, true);
+				table.Width = 248;
+				Assert.Equal(247, table.Table.Rows[0].Cells[0].Width);
+				Assert.Equal(247 - 70, table.Table.Rows[4].Cells[1].Width);
+				table.Width = 501;
+				Assert.Equal(500 - 70, table.Table.Rows[4].Cells[1].Width);
+			}
+		}
+
+		[Fact]
 		public void SuppliersMaterialInEnglishWithoutStatusOrGroups()
 		{
 			using (AlredorDetailTable table = Table())
