@@ -339,6 +339,8 @@ namespace Alredor.Common.AlredorGrid
 					_table = _commandBuilder.GetDataTable ();
 				else
 					_table = _commandBuilder.GetSchemaTable ();
+				// Keyed as in Fill, since AddRow reads the primary key.
+				_table.PrimaryKey = new System.Data.DataColumn[] {_table.Columns[_table.TableName + "_id"]};
 			}
 			catch (System.Exception ex)
 			{
@@ -380,7 +382,7 @@ namespace Alredor.Common.AlredorGrid
 			{
 				return;
 			}
-			// Needs a table filled through Fill, since the primary key is read from it.
+			// Needs a table keyed by Fill or RefreshData, since the primary key is read from it.
 			string idField = _table.PrimaryKey[0].ColumnName;
 			meldavelCommandBuilder cb = new meldavelCommandBuilder(_commandBuilder.TableName);
 			cb.SelectText = _commandBuilder.SelectText;
@@ -482,10 +484,12 @@ namespace Alredor.Common.AlredorGrid
 					{
 						if (deletePermanently)
 						{
+							System.Collections.ArrayList deletedRows = new System.Collections.ArrayList();
 							try
 							{
 								// All database deletions run in one transaction; any exception
-								// rolls back all of them and shows the error text.
+								// rolls back all of them, brings their rows back into the grid
+								// and shows the error text.
 								meldavelDataTable.BeginTransaction();
 								foreach (int selectedRowHandle in selectedRowHandles)
 								{
@@ -496,17 +500,28 @@ namespace Alredor.Common.AlredorGrid
 									// it deleted at least one record.
 									if (anzahl > 0)
 									{	// Datensatz aus Rastercollection löschen
+										deletedRows.Add(deleteRow);
 										focusedView.DeleteRow (selectedRowHandle);
 									}
 
 								}
 								meldavelDataTable.Commit();
+								// Rows deleted in the database are done, so a later save does not
+								// delete them again.
+								foreach (DataRow deletedRow in deletedRows)
+								{
+									deletedRow.AcceptChanges();
+								}
 								focusedView.RefreshData();
 								focusedView.FocusedRowHandle = rowToFocus;
 							}
 							catch (Exception ex)
 							{
 								meldavelDataTable.Rollback();
+								foreach (DataRow deletedRow in deletedRows)
+								{
+									deletedRow.RejectChanges();
+								}
 								MessageBox.Show(ex.ToString());
 							}
 						}

@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid
 		{
 			AllowUserToAddRows = false;
 			AllowUserToDeleteRows = false;
-			ReadOnly = true;
 			SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 			MultiSelect = false;
 			RowHeadersVisible = false;
@@ -44,6 +43,15 @@ namespace DevExpress.XtraGrid
 		protected virtual bool ProcessGridKeys(KeyEventArgs e, bool onlyEvent)
 		{
 			return false;
+		}
+
+		/// <summary>A value typed into a cell lands in the bound row at once.</summary>
+		protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+		{
+			base.OnCellEndEdit(e);
+			DataRowView row = Rows[e.RowIndex].DataBoundItem as DataRowView;
+			if (row != null)
+				row.EndEdit();
 		}
 
 		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
@@ -172,7 +180,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				gridColumn.HeaderText = column.Caption;
 				DataGridViewColumn current = gridColumn;
 				GridColumn currentColumn = column;
-				column.CaptionChanged += delegate { current.HeaderText = currentColumn.Caption; };
+				column.CaptionChanged += delegate { current.HeaderText = currentColumn.Caption; Grid.Invalidate(); };
 			}
 			RaiseFocusedRowChanged();
 		}

@@ -100,6 +100,28 @@ namespace Alredor.Common.Tests
 			Assert.Equal(Db.WksNorm, View.GetFocusedDataRow()["wks_id"]);
 		}
 
+		[Fact]
+		public void ValueTypedIntoACellIsSaved()
+		{
+			_grid.Fill();
+			_grid.FocusRowById(Db.WksNorm);
+			_grid.CurrentCell = _grid.CurrentRow.Cells["wks_name"];
+			_grid.BeginEdit(true);
+			_grid.EditingControl.Text = "X5CrNi18-10 neu";
+			_grid.EndEdit();
+			Assert.True(_grid.Save());
+			Assert.Equal("X5CrNi18-10 neu", Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", Db.WksNorm));
+		}
+
+		[Fact]
+		public void AddRowAfterRefresh()
+		{
+			_grid.Fill();
+			_grid.RefreshData(true);
+			_grid.AddRow(AddWks("A-Stahl", "G"), true);
+			Assert.Equal(3, View.RowCount);
+		}
+
 		private Color ShownColour(int row, out object text)
 		{
 			Color colour = Color.Empty;
@@ -144,6 +166,9 @@ namespace Alredor.Common.Tests
 			Assert.Null(Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", b));
 			Assert.Equal(2, View.RowCount);
 			Assert.Equal(2L, Db.Scalar("SELECT count(*) FROM wks"));
+			View.GetDataRow(0)["wks_name"] = "Geändert";
+			Assert.True(_grid.Save());
+			Assert.Equal("Geändert", Db.Scalar("SELECT wks_name FROM wks WHERE wks_id=@p0", View.GetDataRow(0)["wks_id"]));
 		}
 
 		[Fact]
@@ -153,16 +178,20 @@ namespace Alredor.Common.Tests
 			builder.TableName = "land";
 			builder.SelectText = "SELECT * FROM land %WHERE% ORDER BY land_kurzbez";
 			_grid.AlredorCommandBuilder = builder;
+			Db.Exec("INSERT INTO land VALUES (@p0,'F','Frankreich','France')", Guid.NewGuid());
 			_grid.Fill();
+			View.OptionsSelection.MultiSelect = true;
 			_grid.FocusRowById(Db.LandDe);
+			View.SelectRow(1);
 			List<string> captions = new List<string>();
 			Db.AnswerMessageBox("Yes", captions);
 			Db.AnswerMessageBox("OK", captions);
 			_grid.DeleteSelectedRows();
 			Assert.Equal(2, captions.Count);
 			Assert.Null(TaldaVo.Data.meldavelDataTable.Transaction);
-			Assert.Equal(2L, Db.Scalar("SELECT count(*) FROM land"));
-			Assert.Equal(2, View.RowCount);
+			Assert.Equal(3, View.RowCount);
+			Assert.True(_grid.Save());
+			Assert.Equal(3L, Db.Scalar("SELECT count(*) FROM land"));
 		}
 
 		[Fact]
