@@ -201,6 +201,11 @@ namespace Alredor.Common
 
 		public void FocusByClient(IClientControl client)
 		{
+			// A focused entry that holds the client keeps the focus.
+			int focusedIndex = this.FocusedClientIndex;
+			if (focusedIndex >= 0 && this[focusedIndex].ClientControl == client)
+				return;
+
 			// If the client is not in the history, no entry stays focused.
 			this.ClearStateFocusedClient();
 

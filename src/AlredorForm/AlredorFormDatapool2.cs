@@ -110,9 +110,9 @@ namespace Alredor.Common.AlredorForm {
 		}
 
 		private void _datapoolControl_OnDatapoolChanged(object sender, EventArgs e) {
-			// With a single history entry there is nothing to drop, so the current view stays as
-			// it is.
-			if (_clientHistory.Count == 1) {
+			// With a single history entry or none there is nothing to drop, so the current view
+			// stays as it is.
+			if (_clientHistory.Count <= 1) {
 				return;
 			}
 			this.Cursor = Cursors.WaitCursor;
@@ -174,10 +174,15 @@ namespace Alredor.Common.AlredorForm {
 		}
 		public void SetPrevClient() {
 			// Works only if GetPrevClient returns a client; the shown code has no check here.
-			SetClientControlFromHistory(_clientHistory.GetPrevClient());
+			IClientControl prevClient = _clientHistory.GetPrevClient();
+			// The entry moved to is focused, as one view can stand in the history more than once.
+			_clientHistory.FocusedClientIndex = _clientHistory.FocusedClientIndex - 1;
+			SetClientControlFromHistory(prevClient);
 		}
 		public void SetNextClient() {
-			SetClientControlFromHistory(_clientHistory.GetNextClient());
+			IClientControl nextClient = _clientHistory.GetNextClient();
+			_clientHistory.FocusedClientIndex = _clientHistory.FocusedClientIndex + 1;
+			SetClientControlFromHistory(nextClient);
 		}
 
 		Form IAlredorForm.MdiParent {

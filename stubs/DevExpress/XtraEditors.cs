@@ -138,11 +138,18 @@ namespace DevExpress.XtraEditors
 
 		private void ApplyImage()
 		{
-			Image = _appearance.Image;
-			ImageAlign = ContentAlignment.MiddleLeft;
 			TextAlign = ContentAlignment.MiddleLeft;
-			Padding = new Padding(Image != null ? Image.Width + 4 : 0, 0, 0, 0);
+			Padding = new Padding(_appearance.Image != null ? _appearance.Image.Width + 4 : 0, 0, 0, 0);
 			if (!_appearance.ForeColor.IsEmpty) ForeColor = _appearance.ForeColor;
+			Invalidate();
+		}
+
+		/// <summary>The image stands left of the text, which starts after it.</summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (_appearance.Image != null)
+				e.Graphics.DrawImage(_appearance.Image, 0, (Height - _appearance.Image.Height) / 2);
 		}
 	}
 

@@ -184,6 +184,42 @@ namespace Alredor.Common.Tests
 		}
 
 		[Fact]
+		public void DatapoolChangeBeforeAnyView()
+		{
+			_nav.RefreshDatapool(true);
+			Assert.Equal(0, _form.ClientHistory.Count);
+			Assert.Null(_form.CurrentClient);
+		}
+
+		[Fact]
+		public void BackAndForthOverASearchResultShownTwice()
+		{
+			TestSearchView result = new TestSearchView();
+			result.Count = 1;
+			result.Item = new SearchResultItem(_prgA, "programm_a");
+			result.Item.ClientControl = result;
+			_nav.AddSearchResultItem(result.Item);
+			Focus(_normen);
+			Click(Link(0));
+			Focus(_analyse);
+			Click(Link(0));
+			Assert.Equal(4, _form.ClientHistory.Count);
+			object[] expected = new object[] { _opened[0], result, _opened[1], result };
+			for (int i = 2; i >= 0; i--)
+			{
+				_form.SetPrevClient();
+				Assert.Same(expected[i], _form.CurrentClient);
+				Assert.Equal(i, _form.ClientHistory.FocusedClientIndex);
+			}
+			for (int i = 1; i <= 3; i++)
+			{
+				_form.SetNextClient();
+				Assert.Same(expected[i], _form.CurrentClient);
+				Assert.Equal(i, _form.ClientHistory.FocusedClientIndex);
+			}
+		}
+
+		[Fact]
 		public void GoToDeleteAndFindNodes()
 		{
 			_nav.GoToNode(_other.DataSourceId);
