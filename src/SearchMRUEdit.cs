@@ -42,7 +42,7 @@ namespace Alredor.Common
 
 		/// <summary>
 		/// Must be called before the box is used; until then the property name is null and
-		/// LoadHistory and PropManager_PropertyChanged would fail.
+		/// LoadHistory would fail.
 		/// </summary>
 		public void SetAndLoadProperty(TaldaVo.meldavelPropertyManager2 propertyManager, string historyPropertyName)
 		{
@@ -123,7 +123,7 @@ namespace Alredor.Common
 
 		private void PropManager_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName == this._propertyName.ToString())
+			if (e.PropertyName == this._propertyName)
 				this.LoadHistory();
 		}
 

@@ -217,10 +217,10 @@ namespace Alredor.Common
 		{
 			object val = base.EditValue;
 			string rueck = null;
-			if (base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
+			// An empty field always passes.
+			if (val != null && base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
 			{
 				decimal newValue = 0;
-				// The value is parsed from its string form, so it must not be null here.
 				if (decimal.TryParse(val.ToString(), out newValue))
 				{
 					if (newValue < _minValue)
@@ -239,7 +239,8 @@ namespace Alredor.Common
 		private bool IsValidRange(object editValue)
 		{
 			bool rueck = true;
-			if (base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
+			// An empty field always passes.
+			if (editValue != null && base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
 			{
 				decimal newValue = 0;
 				if (decimal.TryParse(editValue.ToString(), out newValue))

@@ -269,9 +269,9 @@ namespace Alredor.Common.Start
 		{
 			InitializeComponent();
 			pictureBoxLogo.Image = (Image)ResourceLoaderHelper.GetResource(ResourceNameCommon.meldavelLogoWhite);
-			// The stored property value is taken as the collapsed flag and applied at once, so the
-			// footer's first layout matches the flag.
-			this._collapsed = AlredorApp.PropManager.GetBool(PropertyName.ShowStartFooter);
+			// The footer is collapsed where the stored property does not show it, applied at once so
+			// the footer's first layout matches the flag.
+			this._collapsed = !AlredorApp.PropManager.GetBool(PropertyName.ShowStartFooter);
 			this.ColapseFooter(this._collapsed);
 		}
 		#endregion

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -159,6 +161,12 @@ namespace DevExpress.XtraEditors
 		private readonly ToolTip _toolTipWindow = new ToolTip();
 		private string _toolTip;
 
+		/// <summary>The tip shows also where no window manager makes the form active.</summary>
+		public BaseButton()
+		{
+			_toolTipWindow.ShowAlways = true;
+		}
+
 		public string ToolTip
 		{
 			get { return _toolTip; }
@@ -255,6 +263,19 @@ namespace DevExpress.XtraEditors
 			set { _errorText = value ?? string.Empty; _errorProvider.SetError(this, _errorText); }
 		}
 
+		/// <summary>With a numeric mask only digits, one decimal separator and a leading minus are taken.</summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric && !char.IsControl(e.KeyChar))
+			{
+				string text = Text.Substring(0, SelectionStart) + e.KeyChar + Text.Substring(SelectionStart + SelectionLength);
+				string separator = Regex.Escape(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+				if (!Regex.IsMatch(text, "^-?[0-9]*(" + separator + "[0-9]*)?$"))
+					e.Handled = true;
+			}
+			base.OnKeyPress(e);
+		}
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			if (!_settingText)
@@ -347,11 +368,41 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
+	/// <summary>A combo box edit whose entered text (Enter, a search button, leaving the box) goes to the top of its items.</summary>
 	public class MRUEdit : ComboBoxEdit
 	{
 		protected override RepositoryItemTextEdit CreateRepositoryItem() { return new RepositoryItemMRUEdit(); }
 
 		public new RepositoryItemMRUEdit Properties { get { return (RepositoryItemMRUEdit)base.Properties; } }
+
+		/// <summary>Puts the text at the top of the items and drops an equal older entry.</summary>
+		private void AddEnteredText()
+		{
+			if (Text.Length == 0)
+				return;
+			Properties.Items.Remove(Text);
+			Properties.Items.Insert(0, Text);
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.Return)
+				AddEnteredText();
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		protected override void OnButtonClick(ButtonPressedEventArgs e)
+		{
+			if (e.Button.Kind != ButtonPredefines.Combo)
+				AddEnteredText();
+			base.OnButtonClick(e);
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			AddEnteredText();
+			base.OnLeave(e);
+		}
 	}
 
 	public class LookUpEditBase : ButtonEdit

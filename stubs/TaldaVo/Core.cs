@@ -60,7 +60,7 @@ namespace TaldaVo
 			return GetString(key);
 		}
 
-		/// <summary>Translates the control's text and its children's; an edit box's or a list's text is its value and stays.</summary>
+		/// <summary>Translates the control's text (not its children's); an edit box's or a list's text is its value and stays.</summary>
 		public void Translate(Control control)
 		{
 			if (control is TextBoxBase || control is ListControl) return;
@@ -69,7 +69,6 @@ namespace TaldaVo
 			ToolStrip strip = control as ToolStrip;
 			if (strip != null)
 				foreach (ToolStripItem item in strip.Items) Translate(item);
-			foreach (Control child in control.Controls) Translate(child);
 		}
 
 		private void Translate(ToolStripItem item)

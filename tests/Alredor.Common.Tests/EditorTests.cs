@@ -72,11 +72,12 @@ namespace Alredor.Common.Tests
 				NavBar.Items.Add(Item);
 				Panel panel = new Panel();
 				panel.Controls.Add(Label);
+				panel.Controls.Add(Button);
 				panel.Controls.Add(ImageCombo);
 				User.Controls.Add(Link);
 				User.ContextMenuStrip = new ContextMenuStrip();
 				User.ContextMenuStrip.Items.Add("titel");
-				Controls.AddRange(new Control[] { panel, Fixed, Button, ButtonEdit, Combo, LookUp, Radio, Picture, Grid, NavBar, User });
+				Controls.AddRange(new Control[] { panel, Fixed, ButtonEdit, Combo, LookUp, Radio, Picture, Grid, NavBar, User });
 			}
 		}
 
@@ -249,6 +250,39 @@ namespace Alredor.Common.Tests
 		}
 
 		[Fact]
+		public void EnteredSearchesGoToTheTopOfTheHistory()
+		{
+			using (Form form = new Form())
+			{
+				Box box = new Box();
+				form.Controls.Add(box);
+				form.Show();
+				box.SetAndLoadProperty(AlredorApp.PropManager, "SingleSearchNorm");
+				box.EditValue = "1.4404";
+				box.PerformButtonClick(1);
+				box.EditValue = "C45";
+				box.PerformButtonClick(1);
+				box.EditValue = "1.4404";
+				box.PerformButtonClick(1);
+				box.SaveHistory();
+				Box next = new Box();
+				form.Controls.Add(next);
+				next.SetAndLoadProperty(AlredorApp.PropManager, "SingleSearchNorm");
+				Assert.Equal(new object[] { "1.4404", "C45" }, next.Properties.Items.ToArray());
+			}
+		}
+
+		[Fact]
+		public void SettingsChangeBeforeTheHistoryPropertyIsSet()
+		{
+			using (Box box = new Box())
+			{
+				AlredorApp.PropManager[PropertyName.Suchverlauf_anzahl] = 3;
+				Assert.Empty(box.Properties.Items);
+			}
+		}
+
+		[Fact]
 		public void SearchButtonOrEnterStartsTheSearchWithTwoCharacters()
 		{
 			using (Form form = new Form())
@@ -318,6 +352,11 @@ namespace Alredor.Common.Tests
 				edit.Text = "500";
 				edit.Leave();
 				Assert.Equal(10, edit.EditValue);
+				edit.Enter();
+				edit.Text = "";
+				edit.Leave();
+				Assert.Equal(DBNull.Value, edit.EditValue);
+				Assert.Null(edit.IsValdid());
 			}
 		}
 

@@ -87,18 +87,25 @@ namespace Alredor.Common.Tests
 			SimpleButton collapse = Field<SimpleButton>("_pbCollapse");
 			PictureBox logo = Field<PictureBox>("pictureBoxLogo");
 			Assert.Equal(243, logo.Image.Width);
-			Assert.Equal(30, footer.Height);
-			Assert.False(logo.Visible);
-			Assert.Equal(0, collapse.ImageIndex);
-			Assert.NotNull(collapse.Image);
-			collapse.PerformClick();
 			Assert.Equal(110, footer.Height);
 			Assert.True(logo.Visible);
 			Assert.Equal(1, collapse.ImageIndex);
-			Raise(footer, "OnDoubleClick");
+			Assert.NotNull(collapse.Image);
+			collapse.PerformClick();
 			Assert.Equal(30, footer.Height);
-			_start.ColapseFooter(false);
+			Assert.False(logo.Visible);
+			Assert.Equal(0, collapse.ImageIndex);
+			Raise(footer, "OnDoubleClick");
 			Assert.Equal(110, footer.Height);
+			_start.ColapseFooter(true);
+			Assert.Equal(30, footer.Height);
+
+			AlredorApp.PropManager[PropertyName.ShowStartFooter.ToString()] = false;
+			using (StartClientControl hidden = new StartClientControl())
+			{
+				FieldInfo hiddenFooter = typeof(StartClientControl).GetField("_pcFooter", BindingFlags.NonPublic | BindingFlags.Instance);
+				Assert.Equal(30, ((PanelControl)hiddenFooter.GetValue(hidden)).Height);
+			}
 		}
 
 		[Fact]
