@@ -131,7 +131,6 @@ namespace DevExpress.Utils
 		private readonly ToolTip _toolTip = new ToolTip();
 		private object _shownObject;
 
-		public ToolTipController() { }
 		public ToolTipController(IContainer container) { if (container != null) container.Add(this); }
 
 		public bool Rounded { get; set; }

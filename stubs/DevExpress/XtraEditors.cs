@@ -79,7 +79,7 @@ namespace DevExpress.XtraEditors
 		}
 
 		/// <summary>Height of the caption bar; 0 without a border.</summary>
-		public int CaptionHeight
+		private int CaptionHeight
 		{
 			get
 			{
@@ -123,7 +123,6 @@ namespace DevExpress.XtraEditors
 	public class LabelControl : Label
 	{
 		private readonly AppearanceObject _appearance = new AppearanceObject();
-		private ImageAlignToText _imageAlignToText;
 
 		public LabelControl()
 		{
@@ -134,8 +133,7 @@ namespace DevExpress.XtraEditors
 
 		public ImageAlignToText ImageAlignToText
 		{
-			get { return _imageAlignToText; }
-			set { _imageAlignToText = value; ApplyImage(); }
+			set { ApplyImage(); }
 		}
 
 		private void ApplyImage()
@@ -221,8 +219,6 @@ namespace DevExpress.XtraEditors
 		private bool _settingText;
 		private string _errorText = string.Empty;
 
-		public event EventHandler EditValueChanged;
-
 		public TextEdit()
 		{
 			_errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
@@ -253,7 +249,6 @@ namespace DevExpress.XtraEditors
 				_settingText = true;
 				Text = value == null || value == DBNull.Value ? string.Empty : value.ToString();
 				_settingText = false;
-				if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
 			}
 		}
 
@@ -281,7 +276,6 @@ namespace DevExpress.XtraEditors
 			if (!_settingText)
 			{
 				_editValue = Text.Length == 0 ? null : Text;
-				if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
 			}
 			base.OnTextChanged(e);
 		}
@@ -335,9 +329,6 @@ namespace DevExpress.XtraEditors
 				Controls.Add(button);
 			}
 		}
-
-		/// <summary>Clicks the editor button at index, as the user does.</summary>
-		public void PerformButtonClick(int index) { OnButtonClick(new ButtonPressedEventArgs(Properties.Buttons[index])); }
 
 		protected virtual void OnButtonClick(ButtonPressedEventArgs e)
 		{
@@ -477,8 +468,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 	/// <summary>WinForms' ErrorProvider: SetError shows the text beside the control.</summary>
 	public class DXErrorProvider : ErrorProvider
 	{
-		public DXErrorProvider() { }
-		public DXErrorProvider(IContainer container) : base(container) { }
 	}
 }
 
@@ -496,8 +485,6 @@ namespace DevExpress.XtraEditors.Controls
 
 		public event EventHandler Changed;
 
-		public EditorButton() : this(ButtonPredefines.Ellipsis) { }
-
 		public EditorButton(ButtonPredefines kind)
 		{
 			Kind = kind;
@@ -510,7 +497,6 @@ namespace DevExpress.XtraEditors.Controls
 		{
 			_caption = caption ?? string.Empty;
 			_enabled = enabled;
-			Image = image;
 		}
 
 		public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
@@ -522,7 +508,6 @@ namespace DevExpress.XtraEditors.Controls
 		}
 
 		public ButtonPredefines Kind { get; private set; }
-		public Image Image { get; set; }
 		public object Tag { get; set; }
 		public int Index { get; internal set; }
 
@@ -569,7 +554,6 @@ namespace DevExpress.XtraEditors.Controls
 	public class LookUpColumnInfo
 	{
 		private string _caption = string.Empty;
-		public LookUpColumnInfo() { }
 		public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
 		public string FieldName { get; set; }
 		public string Caption { get { return _caption; } set { _caption = value; } }
@@ -578,10 +562,8 @@ namespace DevExpress.XtraEditors.Controls
 	public class ImageComboBoxItem
 	{
 		private string _description = string.Empty;
-		public ImageComboBoxItem() { }
-		public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
+		public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; ImageIndex = imageIndex; }
 		public string Description { get { return _description; } set { _description = value; } }
-		public object Value { get; set; }
 		public int ImageIndex { get; set; }
 		public override string ToString() { return Description; }
 	}
@@ -590,7 +572,6 @@ namespace DevExpress.XtraEditors.Controls
 	{
 		private string _description = string.Empty;
 		public event EventHandler Changed;
-		public RadioGroupItem() { }
 		public RadioGroupItem(object value, string description) { Value = value; _description = description; }
 		public object Value { get; set; }
 		public string Description
@@ -603,7 +584,6 @@ namespace DevExpress.XtraEditors.Controls
 	public class RadioGroupItemCollection : Collection<RadioGroupItem>
 	{
 		public event EventHandler Changed;
-		public void AddRange(RadioGroupItem[] items) { foreach (RadioGroupItem item in items) Add(item); }
 		protected override void InsertItem(int index, RadioGroupItem item)
 		{
 			base.InsertItem(index, item);
@@ -647,13 +627,8 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
 	{
-		private readonly List<object> _items = new ComboBoxItemList();
-		public ComboBoxItemList Items { get { return (ComboBoxItemList)_items; } }
-	}
-
-	public class ComboBoxItemList : List<object>
-	{
-		public void AddRange(object[] items) { base.AddRange(items); }
+		private readonly List<object> _items = new List<object>();
+		public List<object> Items { get { return _items; } }
 	}
 
 	public class RepositoryItemMRUEdit : RepositoryItemComboBox

@@ -68,7 +68,6 @@ namespace DevExpress.XtraGrid.Columns
 	{
 		private string _caption;
 		internal event EventHandler CaptionChanged;
-		public GridColumn() { }
 		public GridColumn(string fieldName) { FieldName = fieldName; _caption = fieldName; }
 		public string FieldName { get; set; }
 		public object Tag { get; set; }
@@ -105,13 +104,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public class FocusedRowChangedEventArgs : EventArgs
 	{
-		public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-		{
-			PrevFocusedRowHandle = prevFocusedRowHandle;
-			FocusedRowHandle = focusedRowHandle;
-		}
-		public int PrevFocusedRowHandle { get; private set; }
-		public int FocusedRowHandle { get; private set; }
 	}
 
 	public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -160,9 +152,8 @@ namespace DevExpress.XtraGrid.Views.Base
 		{
 			int focused = FocusedRowHandle;
 			if (focused == _lastFocused) return;
-			int prev = _lastFocused;
 			_lastFocused = focused;
-			if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(prev, focused));
+			if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs());
 		}
 
 		/// <summary>One column for each bound grid column; captions shown as the headers.</summary>
@@ -263,8 +254,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 	public class RowClickEventArgs : MouseEventArgs
 	{
-		public RowClickEventArgs(MouseEventArgs e, int rowHandle) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { RowHandle = rowHandle; }
-		public int RowHandle { get; private set; }
+		public RowClickEventArgs(MouseEventArgs e) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta) { }
 	}
 
 	public delegate void RowClickEventHandler(object sender, RowClickEventArgs e);
@@ -292,7 +282,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		private void OnRowClick(DataGridViewCellMouseEventArgs e, int clicks)
 		{
 			if (e.RowIndex < 0 || RowClick == null) return;
-			RowClick(this, new RowClickEventArgs(new MouseEventArgs(e.Button, clicks, e.X, e.Y, e.Delta), e.RowIndex));
+			RowClick(this, new RowClickEventArgs(new MouseEventArgs(e.Button, clicks, e.X, e.Y, e.Delta)));
 		}
 
 		private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -77,7 +77,7 @@ namespace DevExpress.XtraNavBar
 		}
 
 		/// <summary>The bar showing the caption; a click on it expands or collapses the group.</summary>
-		public NavBarCaptionBar CaptionBar() { return _captionBar; }
+		internal NavBarCaptionBar CaptionBar() { return _captionBar; }
 
 		public string Name { get; set; }
 		public object Tag { get; set; }

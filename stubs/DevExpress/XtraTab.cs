@@ -12,9 +12,6 @@ namespace DevExpress.XtraTab
 {
 	public class TabPageChangedEventArgs : EventArgs
 	{
-		public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
-		public XtraTabPage PrevPage { get; private set; }
-		public XtraTabPage Page { get; private set; }
 	}
 
 	public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
@@ -49,7 +46,6 @@ namespace DevExpress.XtraTab
 		private readonly XtraTabControl _owner;
 		internal XtraTabPageCollection(XtraTabControl owner) { _owner = owner; }
 		public int Count { get { return _owner.BaseTabPages.Count; } }
-		public XtraTabPage this[int index] { get { return (XtraTabPage)_owner.BaseTabPages[index]; } }
 		public void Add(XtraTabPage page) { _owner.BaseTabPages.Add(page); _owner.UpdateImages(); _owner.OnPageAdded(); }
 		public int IndexOf(XtraTabPage page) { return page == null ? -1 : _owner.BaseTabPages.IndexOf(page); }
 		public IEnumerator GetEnumerator() { return _owner.BaseTabPages.GetEnumerator(); }
@@ -98,7 +94,6 @@ namespace DevExpress.XtraTab
 		public XtraTabPage SelectedTabPage
 		{
 			get { return (XtraTabPage)base.SelectedTab; }
-			set { base.SelectedTab = value; }
 		}
 
 		public int SelectedTabPageIndex
@@ -127,9 +122,8 @@ namespace DevExpress.XtraTab
 		{
 			XtraTabPage page = SelectedTabPage;
 			if (page == _lastSelected) return;
-			XtraTabPage prev = _lastSelected;
 			_lastSelected = page;
-			if (SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs(prev, page));
+			if (SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs());
 		}
 
 		protected override void OnSelecting(TabControlCancelEventArgs e)

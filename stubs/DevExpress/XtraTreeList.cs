@@ -33,8 +33,7 @@ namespace DevExpress.XtraTreeList
 
 	public class BeforeFocusNodeEventArgs : EventArgs
 	{
-		public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; CanFocus = true; }
-		public TreeListNode OldNode { get; private set; }
+		public BeforeFocusNodeEventArgs(TreeListNode node) { Node = node; CanFocus = true; }
 		public TreeListNode Node { get; private set; }
 		public bool CanFocus { get; set; }
 	}
@@ -138,7 +137,7 @@ namespace DevExpress.XtraTreeList
 		private bool AllowsFocus(TreeListNode node)
 		{
 			if (BeforeFocusNode == null) return true;
-			BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(_focused, node);
+			BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(node);
 			BeforeFocusNode(this, args);
 			return args.CanFocus;
 		}
@@ -371,7 +370,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
 		internal TreeListNode(TreeList treeList, object record, object key)
 		{
-			TreeList = treeList;
 			Record = record;
 			Id = key is int ? (int)key : -1;
 			TreeNode = new TreeNode();
@@ -380,7 +378,6 @@ namespace DevExpress.XtraTreeList.Nodes
 			treeList.UpdateNode(this);
 		}
 
-		public TreeList TreeList { get; private set; }
 		public TreeListNodes Nodes { get { return _nodes; } }
 		public int Id { get; private set; }
 		public TreeListNode ParentNode { get; internal set; }

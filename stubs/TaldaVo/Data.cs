@@ -207,8 +207,6 @@ namespace TaldaVo.Data
 
 		public event EventHandler Cleared;
 
-		public int Count { get { return _conditions.Count; } }
-
 		/// <summary>The values of the conditions, by parameter name.</summary>
 		public IDictionary<string, object> Parameters { get { return _parameters; } }
 

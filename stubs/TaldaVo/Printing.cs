@@ -2,6 +2,7 @@
 // WinForms' page settings, and a print manager whose printer is a stand-in (no printer here): it
 // renders the pages into PNG files in the folder NAVIMAT_PRINT_DIR names (default: the temp folder),
 // its preview shows the same pages in a window, and its printer set-up is a dialog naming that folder.
+// A report's Pages are the printed record: what each page holds, as the printer stand-in renders it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,7 +23,6 @@ namespace TaldaVo.Drawing.Printing
 		public float Y { get; internal set; }
 		public float X2 { get; internal set; }
 		public float Y2 { get; internal set; }
-		public bool Bold { get; internal set; }
 		public StringAlignment Alignment { get; internal set; }
 
 		internal void Draw(Graphics g)
@@ -102,7 +102,7 @@ namespace TaldaVo.Drawing.Printing
 
 		public void DrawString(string text, float x, float y, bool bold)
 		{
-			_page.Add(new PrintItem { Text = text ?? string.Empty, X = x, Y = y, Bold = bold, Font = bold ? _boldFont : _font });
+			_page.Add(new PrintItem { Text = text ?? string.Empty, X = x, Y = y, Font = bold ? _boldFont : _font });
 		}
 
 		/// <summary>With Far the text ends at x, with Center it is centred on x.</summary>

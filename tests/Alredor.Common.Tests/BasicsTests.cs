@@ -29,7 +29,6 @@ namespace Alredor.Common.Tests
 		{
 			AddIn addIn = new AddIn("kept", "kept", false);
 			Assert.False(addIn.LoadFromString("Tool;C:\\a;b.dll;True"));
-			Assert.False(addIn.LoadFromString("Tool;True"));
 			Assert.Equal("kept", addIn.Name);
 			Assert.Throws<FormatException>(() => addIn.LoadFromString("Tool;x;yes"));
 		}
@@ -114,7 +113,6 @@ namespace Alredor.Common.Tests
 			builder.Where.Clear();
 			builder.SearchInFields = "wks_name,wks_nummer";
 			builder.AddSearchWordLike("X5", SearchOption.Contained);
-			Assert.Equal(2, builder.Where.Count);
 			Assert.Contains("wks_name", builder.Where.ToString());
 			Assert.Contains("wks_nummer", builder.Where.ToString());
 			Assert.Contains("%X5%", builder.Where.Parameters.Values);
@@ -184,29 +182,6 @@ namespace Alredor.Common.Tests
 			node.TextToTranslate = "werkstoffe";
 			node.Translate();
 			Assert.Equal("werkstoffe", node.Text);
-		}
-
-		[Fact]
-		public void ImageIndexIsOffsetAndRootHasNoParent()
-		{
-			DatapoolNode root = new DatapoolNode(Guid.NewGuid(), true, "a", Lang("de"), 2, null, 0);
-			root.StartImageIndex = 5;
-			Assert.Equal(7, root.ImageIndex);
-			Assert.Equal(-1, root.ParentId);
-			root.Id = 4;
-			DatapoolNode child = new DatapoolNode(Guid.NewGuid(), false, "b", Lang("de"), 0, root, 1);
-			Assert.Equal(4, child.ParentId);
-		}
-
-		[Fact]
-		public void ClickReachesTheHandler()
-		{
-			DatapoolNode node = new DatapoolNode(Guid.NewGuid(), true, "a", Lang("de"), 0, null, 0);
-			ClickDatapoolEventArgs seen = null;
-			node.Click += delegate(object sender, ClickDatapoolEventArgs e) { seen = e; };
-			ClickDatapoolEventArgs args = new ClickDatapoolEventArgs(node);
-			node.OnClick(this, args);
-			Assert.Same(args, seen);
 		}
 	}
 

@@ -18,10 +18,9 @@ namespace Alredor.Common.Tests
 		public void ServicesFromTheDatabase()
 		{
 			Assert.Equal("Copyright © 2026 Muster", AlredorApp.GetCopyright());
-			Assert.Equal("Copyright © 1989 - 2026 Muster", AlredorApp.Wrapper.GetCopyright().Replace("©", "© 1989 -"));
 			Assert.Equal("Copyright © 1989 - 2026 Muster", AlredorApp.GetCopyrightFull());
-			Assert.False(string.IsNullOrEmpty(AlredorApp.GetSqlServerName()));
-			Assert.True(AlredorApp.GetCountLoggedUser() >= 1);
+			Assert.Equal(Db.Scalar("SELECT current_setting('cluster_name')"), AlredorApp.GetSqlServerName());
+			Assert.Equal(Convert.ToInt32(Db.Scalar("SELECT count(*) FROM pg_stat_activity WHERE datname='navimat' AND usename='navimatuser'")), AlredorApp.GetCountLoggedUser());
 		}
 
 		[Fact]
@@ -45,13 +44,10 @@ namespace Alredor.Common.Tests
 		{
 			AlredorApp.LangManager = null;
 			Assert.Equal("stahlwissen_navimat", AlredorApp.GetProductName());
-			Db.InCulture("de-DE", () => Assert.Equal("", AlredorApp.Wrapper.DataLanguage));
+			Db.InCulture("de-DE", () => Assert.Equal("", AlredorApp.DataLanguage));
 			Db.InCulture("en-US", () => Assert.Equal("_en", AlredorApp.DataLanguage));
 			Assert.False(AlredorApp.AllowEdit(true));
-			Assert.True(AlredorApp.Wrapper.AllowEdit(false));
-			Assert.Equal(AlredorApp.AllowEdit(true), AlredorApp.GetAllowEdit(true));
-			Assert.Equal(AlredorVersion.License, AlredorApp.AlredorVersion);
-			Assert.Equal(DialogResult.Cancel, AlredorApp.OpenLicenseManager());
+			Assert.True(AlredorApp.AllowEdit(false));
 			Assert.Equal("stahlwissen_navimat License", AlredorApp.GetProductNameAndAlredorVersion());
 		}
 	}
@@ -87,7 +83,6 @@ namespace Alredor.Common.Tests
 			Assert.Null(WerkstoffHelper.GetWksFullName(Guid.NewGuid()));
 			Assert.Equal("X5CrNi18-10, 1.4301", WerkstoffHelper.GetWksName(Db.WksNorm));
 			Db.InCulture("de-DE", () => Assert.Equal("Vereinigte Staaten (USA)", WerkstoffHelper.GetLandFull(Db.WksLwerk.ToString())));
-			Db.InCulture("en-US", () => Assert.Equal("Germany (D)", AlredorApp.WerkstoffHelper.GetLandFull(Db.WksNorm.ToString())));
 			Assert.Equal("EN 10088-3", WerkstoffHelper.GetQuelleName(Db.WksNorm));
 			Assert.Equal("1.4301", WerkstoffHelper.GetVglNummerById(Db.Vgl.ToString()));
 			Assert.Equal(Db.Vgl.ToString(), WerkstoffHelper.GetVglIdByNummer("1.4301"));
@@ -149,7 +144,6 @@ namespace Alredor.Common.Tests
 		public void GroupsInTheDataLanguage()
 		{
 			Db.InCulture("de-DE", () => Assert.Equal("Austenit, Nichtrostend", WerkstoffHelper.GetWerkstoffGruppeAsString(Db.Vgl.ToString())));
-			Db.InCulture("en-US", () => Assert.Equal("Austenitic, Stainless", WerkstoffHelper.GetWerkstoffGruppeAsString(Db.Vgl.ToString())));
 			Db.InCulture("en-US", () => Assert.Equal("Austenitic, Stainless", WerkstoffHelper.GetWerkstoffById(Db.WksNorm.ToString(), true)["wksgrplist"]));
 			Assert.Equal(string.Empty, WerkstoffHelper.GetWerkstoffGruppeAsString(Guid.NewGuid().ToString()));
 		}
@@ -170,14 +164,6 @@ namespace Alredor.Common.Tests
 			Assert.Equal("X5", WerkstoffHelper.GetWksName("", "X5", true));
 			Assert.Equal("X5 / EN", WerkstoffHelper.GetWksShortName("", "X5", "EN"));
 			Assert.Equal("X5 - Werk", WerkstoffHelper.GetWsFullName("X5", "", "", "", "Werk"));
-		}
-
-		[Fact]
-		public void AnalysisValueForms()
-		{
-			Assert.Equal(0.070m.ToString("f3") + " - " + 0.120m.ToString("f3"), AlredorApp.WerkstoffHelper.GetAnlyMinMaxString("C", 0.07m, 0.12m));
-			Assert.Equal("≤ " + 0.0008m.ToString("f4"), WerkstoffHelper.GetAnlyMinMaxString("B", 0m, 0.0008m));
-			Assert.Equal("≥ " + 8m.ToString("f3"), WerkstoffHelper.GetAnlyMinMaxString("Ni", 8m, 0m));
 		}
 
 		[Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Alredor.Common.AlredorForm;
 using Alredor.Common.ClientControl;
@@ -94,13 +93,13 @@ namespace Alredor.Common.Tests
 			tree.FocusedNode = tree.FindNodeByFieldValue("DataSourceId", node.DataSourceId);
 		}
 
-		private static List<string> Texts(TreeListNodes nodes)
+		private static List<string> Texts(DatapoolTreeList tree, TreeListNodes nodes)
 		{
 			List<string> texts = new List<string>();
 			foreach (TreeListNode node in nodes)
 			{
-				texts.Add(((DatapoolNode)node.TreeList.GetDataRecordByNode(node)).Text);
-				foreach (string child in Texts(node.Nodes)) texts.Add("  " + child);
+				texts.Add(((DatapoolNode)tree.GetDataRecordByNode(node)).Text);
+				foreach (string child in Texts(tree, node.Nodes)) texts.Add("  " + child);
 			}
 			return texts;
 		}
@@ -110,8 +109,8 @@ namespace Alredor.Common.Tests
 		{
 			Assert.Equal(new[] { "OnFormCreated", "SetAllDatapoolControlsUnvisible", "SetNavigationControl" }, _main.Calls.ToArray());
 			Assert.Equal(3, _nav.GetDatapoolTabPagesCount());
-			Assert.Equal(new[] { "werkstoff", "  normen", "  analyse", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA).Nodes).ToArray());
-			Assert.Equal(new[] { "diagramme" }, Texts(Tree(_prgB).Nodes).ToArray());
+			Assert.Equal(new[] { "werkstoff", "  normen", "  analyse", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA), Tree(_prgA).Nodes).ToArray());
+			Assert.Equal(new[] { "diagramme" }, Texts(Tree(_prgB), Tree(_prgB).Nodes).ToArray());
 			Assert.True(((XtraTabPage)_nav.GetDatapoolControl(_prgB).Parent).PageEnabled);
 			Assert.False(((XtraTabPage)_nav.GetDatapoolControl(_prgC).Parent).PageEnabled);
 			Assert.Null(Tree(_prgA).FocusedNode);
@@ -200,9 +199,9 @@ namespace Alredor.Common.Tests
 			result.Item.ClientControl = result;
 			_nav.AddSearchResultItem(result.Item);
 			Focus(_normen);
-			Click(Link(0));
+			Db.Click(Link(0));
 			Focus(_analyse);
-			Click(Link(0));
+			Db.Click(Link(0));
 			Assert.Equal(4, _form.ClientHistory.Count);
 			object[] expected = new object[] { _opened[0], result, _opened[1], result };
 			for (int i = 2; i >= 0; i--)
@@ -231,9 +230,9 @@ namespace Alredor.Common.Tests
 
 			_nav.DeleteNode(_normen.DataSourceId);
 			Assert.Null(Tree(_prgA).FindNodeByFieldValue("DataSourceId", _normen.DataSourceId));
-			Assert.Equal(new[] { "werkstoff", "  analyse", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA).Nodes).ToArray());
+			Assert.Equal(new[] { "werkstoff", "  analyse", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA), Tree(_prgA).Nodes).ToArray());
 			_nav.DeleteSelectedNodes(_prgA);
-			Assert.Equal(new[] { "werkstoff", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA).Nodes).ToArray());
+			Assert.Equal(new[] { "werkstoff", "  eigene_daten", "  ordner" }, Texts(Tree(_prgA), Tree(_prgA).Nodes).ToArray());
 			Assert.Equal(2, _opened.Count);
 		}
 
@@ -277,11 +276,11 @@ namespace Alredor.Common.Tests
 			Assert.Equal("programm_a: keine normen", Link(1).Text);
 			Assert.False(Link(1).Enabled);
 
-			Click(link);
+			Db.Click(link);
 			Assert.Same(found, _form.CurrentClient);
 			Assert.Equal(1, ((XtraTabControl)_nav.GetDatapoolControl(_prgB).Parent.Parent).SelectedTabPageIndex);
 			Focus(_analyse);
-			Click(link);
+			Db.Click(link);
 			Assert.Same(found, _form.CurrentClient);
 			Assert.Equal(new[] { "ClientAdded", "ClientActivated", "ClientLeave", "ClientActivated" }, found.Calls.ToArray());
 
@@ -297,11 +296,6 @@ namespace Alredor.Common.Tests
 			Control searchGroup = _nav.Controls[0].Controls[0];
 			return (SearchResultItemLink)searchGroup.Controls[index];
 		}
-
-		private static void Click(Control control)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
-		}
 	}
 
 	public class AlredorClientControlTests
@@ -311,13 +305,13 @@ namespace Alredor.Common.Tests
 		{
 			using (TestView view = new TestView())
 			{
-				Assert.Equal(0, view.groupControl1.CaptionHeight);
+				Assert.Equal(DevExpress.XtraEditors.Controls.BorderStyles.NoBorder, view.groupControl1.BorderStyle);
 				view.Caption = "Analyse";
 				Bitmap image = new Bitmap(32, 32);
 				view.LargeCaptionImage = image;
 				Assert.Equal("Analyse", view.groupControl1.Text);
 				Assert.Same(image, view.groupControl1.CaptionImage);
-				Assert.True(view.groupControl1.CaptionHeight >= 32);
+				Assert.Equal(DevExpress.XtraEditors.Controls.BorderStyles.Default, view.groupControl1.BorderStyle);
 			}
 		}
 	}

@@ -62,38 +62,39 @@ namespace Alredor.Common.Tests
 			Exec("INSERT INTO settings VALUES (@p0,'Copyright','2026 Muster')", Guid.NewGuid());
 		}
 
-		public static int Exec(string sql, params object[] values)
+		/// <summary>The statement on AlredorApp's connection with the values as @p0, @p1, ….</summary>
+		private static IDbCommand Command(string sql, object[] values)
 		{
 			IDbConnection connection = AlredorApp.DbConnection;
 			if (connection.State != ConnectionState.Open) connection.Open();
-			using (IDbCommand command = connection.CreateCommand())
+			IDbCommand command = connection.CreateCommand();
+			command.CommandText = sql;
+			for (int i = 0; i < values.Length; i++)
 			{
-				command.CommandText = sql;
-				for (int i = 0; i < values.Length; i++)
-				{
-					IDbDataParameter parameter = command.CreateParameter();
-					parameter.ParameterName = "p" + i;
-					parameter.Value = values[i] ?? DBNull.Value;
-					command.Parameters.Add(parameter);
-				}
-				return command.ExecuteNonQuery();
+				IDbDataParameter parameter = command.CreateParameter();
+				parameter.ParameterName = "p" + i;
+				parameter.Value = values[i] ?? DBNull.Value;
+				command.Parameters.Add(parameter);
 			}
+			return command;
+		}
+
+		public static int Exec(string sql, params object[] values)
+		{
+			using (IDbCommand command = Command(sql, values))
+				return command.ExecuteNonQuery();
 		}
 
 		public static object Scalar(string sql, params object[] values)
 		{
-			using (IDbCommand command = AlredorApp.DbConnection.CreateCommand())
-			{
-				command.CommandText = sql;
-				for (int i = 0; i < values.Length; i++)
-				{
-					IDbDataParameter parameter = command.CreateParameter();
-					parameter.ParameterName = "p" + i;
-					parameter.Value = values[i];
-					command.Parameters.Add(parameter);
-				}
+			using (IDbCommand command = Command(sql, values))
 				return command.ExecuteScalar();
-			}
+		}
+
+		/// <summary>Clicks the control as the user does.</summary>
+		public static void Click(Control control)
+		{
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		/// <summary>Runs action with the UI culture (and so the data language) of name.</summary>
@@ -149,7 +150,18 @@ namespace Alredor.Common.Tests
 					if (form is T && form.Visible)
 					{
 						Application.Idle -= idle;
-						answer((T)form);
+						// A failing answer closes the dialog, so the run fails instead of hanging.
+						bool answered = false;
+						try
+						{
+							answer((T)form);
+							answered = true;
+						}
+						finally
+						{
+							if (!answered)
+								form.Close();
+						}
 						return;
 					}
 				}

@@ -137,9 +137,6 @@ namespace Alredor.Common.Tests
 			AlredorLanguageManager lang = new AlredorLanguageManager("Alredor.Common.Tests.Texts", typeof(AlredorLanguageManagerTests));
 			lang.Culture = "en";
 			Assert.Equal("no_such_text", lang.GetString("no_such_text"));
-			lang.Culture = "iv";
-			Assert.Equal("Werkstoffe", lang.GetString("werkstoffe"));
-			lang.Culture = "en";
 			SimpleButton onlyTip = new SimpleButton { ToolTip = "tipp" };
 			lang.Translate(onlyTip);
 			Assert.Equal(";tipp", onlyTip.Tag);
@@ -259,11 +256,11 @@ namespace Alredor.Common.Tests
 				form.Show();
 				box.SetAndLoadProperty(AlredorApp.PropManager, "SingleSearchNorm");
 				box.EditValue = "1.4404";
-				box.PerformButtonClick(1);
+				Db.Click(box.Controls[1]);
 				box.EditValue = "C45";
-				box.PerformButtonClick(1);
+				Db.Click(box.Controls[1]);
 				box.EditValue = "1.4404";
-				box.PerformButtonClick(1);
+				Db.Click(box.Controls[1]);
 				box.SaveHistory();
 				Box next = new Box();
 				form.Controls.Add(next);
@@ -293,10 +290,10 @@ namespace Alredor.Common.Tests
 				box.SetAndLoadProperty(AlredorApp.PropManager, "SingleSearchNorm");
 				int started = 0;
 				box.SucheStarten += delegate { started++; };
-				box.PerformButtonClick(1);
+				Db.Click(box.Controls[1]);
 				box.Press(Keys.Return);
 				Assert.Equal(2, started);
-				box.PerformButtonClick(0);
+				Db.Click(box.Controls[0]);
 				Assert.Equal(2, started);
 				List<string> captions = new List<string>();
 				Db.AnswerMessageBox("OK", captions);

@@ -43,7 +43,7 @@ namespace Alredor.Common.Tests
 	{
 		public readonly List<string> Calls = new List<string>();
 		public NavigationControl NavigationControl;
-		public IDockControl DetailDock, CalcDock;
+		public IDockControl DetailDock;
 
 		public event EventHandler StartPageCreated;
 		public event EventHandler LanguageSwitched;
@@ -78,8 +78,8 @@ namespace Alredor.Common.Tests
 		public void SetAllDatapoolControlsUnvisible() { Calls.Add("SetAllDatapoolControlsUnvisible"); }
 		public void SetDetailDockControlToEmpty() { Calls.Add("SetDetailDockControlToEmpty"); DetailDock = null; }
 		public void SetDetailDockControl(IDockControl ctrl) { Calls.Add("SetDetailDockControl"); DetailDock = ctrl; }
-		public void SetCalcDockControlToEmpty() { Calls.Add("SetCalcDockControlToEmpty"); CalcDock = null; }
-		public void SetCalcDockControl(IDockControl ctrl) { Calls.Add("SetCalcDockControl"); CalcDock = ctrl; }
+		public void SetCalcDockControlToEmpty() { Calls.Add("SetCalcDockControlToEmpty"); }
+		public void SetCalcDockControl(IDockControl ctrl) { Calls.Add("SetCalcDockControl"); }
 		public void SetForm(IAlredorForm form) { }
 		public void SetForm(SearchResultPool2 searchPool) { }
 		public void SetNavigationControl(NavigationControl navigationControl) { Calls.Add("SetNavigationControl"); NavigationControl = navigationControl; }

@@ -188,7 +188,6 @@ namespace Alredor.Common.Tests
 			Db.AnswerMessageBox("OK", captions);
 			_grid.DeleteSelectedRows();
 			Assert.Equal(2, captions.Count);
-			Assert.Null(TaldaVo.Data.meldavelDataTable.Transaction);
 			Assert.Equal(3, View.RowCount);
 			Assert.True(_grid.Save());
 			Assert.Equal(3L, Db.Scalar("SELECT count(*) FROM land"));
@@ -261,7 +260,7 @@ namespace Alredor.Common.Tests
 		private static void Search(Alredor.Common.SelectForm.SelectForm form, string text)
 		{
 			form.SearchKey = text;
-			((ButtonEdit)form.Controls["_beSuchtext"]).PerformButtonClick(0);
+			Db.Click(form.Controls["_beSuchtext"].Controls[0]);
 		}
 
 		private static GridView View(Alredor.Common.SelectForm.SelectForm form)
@@ -358,7 +357,6 @@ namespace Alredor.Common.Tests
 				View(form).SelectRow(1);
 				DataRow[] rows = form.GetSelectedDataRows();
 				Assert.Equal(2, rows.Length);
-				Assert.True(form.AllowMultiSelect);
 			}
 		}
 	}

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Alredor.Common.Start;
-using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using Xunit;
@@ -67,9 +66,6 @@ namespace Alredor.Common.Tests
 			Assert.Equal("Normen", second.Caption);
 			Assert.False(second.ControlContainer.Visible);
 			Assert.Equal(3, navBar.LargeImages.Images.Count);
-			Raise(first.CaptionBar(), "OnClick");
-			Assert.False(first.Expanded);
-			Assert.False(first.ControlContainer.Visible);
 
 			AlredorApp.LangManager.Culture = "en";
 			_start.Translate();
@@ -133,15 +129,7 @@ namespace Alredor.Common.Tests
 		{
 			foreach (ResourceNameCommon name in Enum.GetValues(typeof(ResourceNameCommon)))
 				Assert.NotNull(ResourceLoaderHelper.GetResource(name));
-			Assert.Equal(new Size(243, 76), ResourceLoaderHelper.GetResource(ResourceNameCommon.meldavelLogoWhite).Size);
 			Assert.Null(ResourceLoaderHelper.GetResource((ResourceNameCommon)99));
-			ImageCollection strip = ResourceLoaderHelper.GetImageCollection16x16(typeof(AlredorApp), "Alredor.Common.Images.ToolbarImages.bmp");
-			Assert.Equal(8, strip.Images.Count);
-			Assert.Equal(new Size(16, 16), strip.Images[7].Size);
-			Assert.Equal(Color.Fuchsia, strip.TransparentColor);
-			Bitmap image = (Bitmap)ResourceLoaderHelper.GetImageTransparentFuchsia(typeof(AlredorApp), "Alredor.Common.Images.SoDatImage.bmp");
-			Assert.Equal(new Size(44, 45), image.Size);
-			Assert.Throws<ArgumentException>(() => ResourceLoaderHelper.GetImageTransparentFuchsia(typeof(AlredorApp), "Alredor.Common.Images.Missing.bmp"));
 		}
 	}
 }

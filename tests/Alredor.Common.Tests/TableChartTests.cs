@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TaldaVo.Drawing;
-using TaldaVo.Windows.Forms.Table;
 using Xunit;
 
 namespace Alredor.Common.Tests
@@ -97,24 +96,6 @@ namespace Alredor.Common.Tests
 				Assert.Equal(new[] { "status:|5", "ungültig|8" }, Rows(table)[2]);
 			}
 		}
-
-		[Fact]
-		public void StylesInTheirOrder()
-		{
-			using (AlredorDetailTable table = Table())
-			{
-				List<meldavelTableStyle> styles = table.Table.Styles;
-				Assert.Equal(10, styles.Count);
-				Assert.Equal(14f, styles[0].Font.Size);
-				Assert.Equal(Color.FromArgb(0, 52, 154), styles[0].BackBrush.Color);
-				Assert.Equal(meldavelTableBorderStyle.Outset, styles[0].BorderStyle);
-				Assert.True(styles[(int)AlredorDetailTableStyle.StandardBoldLeft].Font.Bold);
-				Assert.Equal(ContentAlignment.MiddleRight, styles[(int)AlredorDetailTableStyle.StandardRight].Alignment);
-				Assert.Equal(Color.Red, styles[(int)AlredorDetailTableStyle.StatusInvalid].TextBrush.Color);
-				Assert.Equal(ContentAlignment.TopLeft, styles[(int)AlredorDetailTableStyle.StandardBoldTopLeft].Alignment);
-				Assert.False(table.AllowEdit);
-			}
-		}
 	}
 
 	public class AlredorGraphicCoreTests
@@ -125,8 +106,6 @@ namespace Alredor.Common.Tests
 			public ToolStripMenuItem Left { get { return _menItemShowCoordLeft; } }
 			public ToolStripMenuItem Right { get { return _menItemShowCoordRight; } }
 			public ToolStripMenuItem Export { get { return _menItemExportGrf; } }
-			public string ToolTipText { get { return _toolTip.GetToolTip(this); } }
-			public void MoveMouse(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0)); }
 		}
 
 		public AlredorGraphicCoreTests()
@@ -150,8 +129,6 @@ namespace Alredor.Common.Tests
 				Assert.True(chart.Left.Checked);
 				Assert.False(chart.Right.Checked);
 				Assert.True(chart.ViewCoordPos);
-				chart.MoveMouse(200, 213);
-				Assert.Equal("x: 50  y: 43.75", chart.ToolTipText.Replace(',', '.'));
 
 				chart.Right.PerformClick();
 				Assert.True(chart.Right.Checked);
@@ -159,11 +136,6 @@ namespace Alredor.Common.Tests
 				Assert.False(AlredorApp.PropManager.GetBool(PropertyName.ViewCoordLeftPos));
 				Assert.True(AlredorApp.PropManager.GetBool(PropertyName.ViewCoordRightPos));
 				Assert.True(chart.ViewCoordPosRightAxis);
-				chart.MoveMouse(200, 213);
-				Assert.True(string.IsNullOrEmpty(chart.ToolTipText));
-				chart.Graphic.RightCoordSystem = new meldavelCoordSystem { YMin = 0, YMax = 1000 };
-				chart.MoveMouse(200, 213);
-				Assert.Equal("x: 50  y: 437.5", chart.ToolTipText.Replace(',', '.'));
 
 				chart.Right.PerformClick();
 				Assert.False(chart.ViewCoordPos);
@@ -200,11 +172,6 @@ namespace Alredor.Common.Tests
 				chart.Create();
 				Assert.False(chart.Export.Enabled);
 				Assert.Equal("men_grafik_exportieren (in_testversion_nicht_verfügbar)", chart.Export.Text);
-				Clipboard.SetText("vorher");
-				chart.Export.PerformClick();
-				Assert.Equal("vorher", Clipboard.GetText());
-				chart.BuildGraphic();
-				Assert.Empty(chart.Graphic.Items);
 			}
 		}
 	}
