@@ -102,3 +102,9 @@ CREATE FUNCTION ListWksGrpByVglId(vglid uuid, lang text) RETURNS text
 	FROM vgl_wksgrp v JOIN wksgrp g ON g.wksgrp_id = v.wksgrp_id
 	WHERE v.vgl_id = vglid
 $$;
+
+-- The same with the id as text, as the library passes a row's value; '' stands for no comparison id (no groups).
+CREATE FUNCTION ListWksGrpByVglId(vglid text, lang text) RETURNS text
+	LANGUAGE sql STABLE AS $$
+	SELECT CASE WHEN vglid = '' THEN NULL ELSE dbo.ListWksGrpByVglId(vglid::uuid, lang) END
+$$;

@@ -51,6 +51,10 @@ namespace Alredor.Common.Tests
 				Assert.False(table.Table.Rows[1].AllowEdit);
 				table.CreateTable();
 				Assert.Empty(table.Table.Rows);
+				Db.Exec("UPDATE wks SET wks_vgl_id=NULL WHERE wks_id=@p0", Db.WksNorm);
+				Db.InCulture("de-DE", () => table.AddWerkstoffInfoAndQuelle(Db.WksNorm, true, true));
+				Assert.Equal(6, table.Table.Rows.Count);
+				Assert.DoesNotContain(new[] { "werkstoffgruppe|3" }, Rows(table));
 			}
 		}
 
