@@ -103,8 +103,8 @@ CREATE FUNCTION ListWksGrpByVglId(vglid uuid, lang text) RETURNS text
 	WHERE v.vgl_id = vglid
 $$;
 
--- The same with the id as text, as the library passes a row's value; '' stands for no comparison id (no groups).
+-- The same with the id as text, as the library passes a row's value; '' is no comparison id, like NULL (no groups).
 CREATE FUNCTION ListWksGrpByVglId(vglid text, lang text) RETURNS text
 	LANGUAGE sql STABLE AS $$
-	SELECT CASE WHEN vglid = '' THEN NULL ELSE dbo.ListWksGrpByVglId(vglid::uuid, lang) END
+	SELECT dbo.ListWksGrpByVglId(NULLIF(vglid, '')::uuid, lang)
 $$;
