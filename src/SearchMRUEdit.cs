@@ -40,6 +40,15 @@ namespace Alredor.Common
 		}
 
 
+		protected override void Dispose(bool disposing)
+		{
+			// A disposed box no longer follows the property.
+			if (disposing && AlredorApp.PropManager != null)
+				AlredorApp.PropManager.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(PropManager_PropertyChanged);
+			base.Dispose(disposing);
+		}
+
+
 		/// <summary>
 		/// Must be called before the box is used; until then the property name is null and
 		/// LoadHistory would fail.
@@ -73,7 +82,7 @@ namespace Alredor.Common
 			this.EditValue = split[0];
 			// Assumes the stored value contains "/;/"; a value without it leaves split with one
 			// element.
-			split2 = split[1].Split(new string[] { this._seperator }, StringSplitOptions.None);
+			split2 = split[1].Split(new string[] { this._seperator }, StringSplitOptions.RemoveEmptyEntries);
 			if (split2.Length > 0)
 				this.Properties.Items.AddRange(split2);
 			return true;

@@ -194,6 +194,7 @@ namespace Alredor.Common
 			// An empty field always passes validation, whatever the range.
 			if (base.EditValue == null || base.EditValue == DBNull.Value)
 			{
+				base.OnValidating (e);
 				return;
 			}
 			if (!_allowLeaveOnError)
@@ -221,7 +222,7 @@ namespace Alredor.Common
 			if (val != null && base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
 			{
 				decimal newValue = 0;
-				if (decimal.TryParse(val.ToString(), out newValue))
+				if (decimal.TryParse(val.ToString(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, null, out newValue))
 				{
 					if (newValue < _minValue)
 					{
@@ -243,7 +244,7 @@ namespace Alredor.Common
 			if (editValue != null && base.Properties.Mask.MaskType == DevExpress.XtraEditors.Mask.MaskType.Numeric)
 			{
 				decimal newValue = 0;
-				if (decimal.TryParse(editValue.ToString(), out newValue))
+				if (decimal.TryParse(editValue.ToString(), System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, null, out newValue))
 				{
 					// Any earlier message is cleared first, so a value now in range removes the
 					// error shown before.

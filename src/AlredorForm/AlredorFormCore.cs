@@ -161,7 +161,8 @@ namespace Alredor.Common.AlredorForm
         /// </summary>
         public virtual void OnFormClosed()
         {
-            foreach (Control ctrl in Controls)
+            // A disposed child leaves Controls, so the loop walks a copy.
+            foreach (Control ctrl in new System.Collections.ArrayList(Controls))
             {
                 ((IClientControl)ctrl).ClientLeave();
                 ctrl.Dispose();                
@@ -201,16 +202,16 @@ namespace Alredor.Common.AlredorForm
                 }
             }
 
-            // Null only hides the old client and leaves the current client reference unchanged.
+            // Null only hides the old client, which is then no longer the current one.
             if (clientControl == null)
             {
+                _currentClient = null;
                 return;
             }
 
             Boolean addControl = true;
-            // Search result clients already hosted are shown again rather than added twice; other
-            // clients are always added.
-            if(clientControl is ISearchResultClientControl && Controls.Contains((Control)clientControl))
+            // Clients already hosted are shown again rather than added twice.
+            if(Controls.Contains((Control)clientControl))
             {
                 addControl = false;
                 ((Control)clientControl).Visible = true;
@@ -299,7 +300,7 @@ namespace Alredor.Common.AlredorForm
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            foreach (Control ctrl in Controls)
+            foreach (Control ctrl in new System.Collections.ArrayList(Controls))
             {
                 ((IClientControl)ctrl).ClientLeave();
                 ctrl.Dispose();

@@ -151,7 +151,7 @@ namespace Alredor.Common.AlredorGrid
 			{
 				// Any value other than "G", null included, is shown in red as invalid; a DBNull
 				// cell falls into this branch too.
-				if (e.CellValue.ToString() == "G")
+				if (Convert.ToString(e.CellValue) == "G")
 				{
 					e.Appearance.ForeColor = System.Drawing.Color.Green;
 					e.DisplayText = AlredorApp.GetString("gültig");
@@ -305,9 +305,11 @@ namespace Alredor.Common.AlredorGrid
 					foreach (System.Data.DataColumn col in this._table.Columns)
 					{
 						// Read-only columns are unlocked so every field can be overwritten with
-						// the database value.
+						// the database value, and locked again afterwards.
+						bool readOnly = col.ReadOnly;
 						col.ReadOnly = false;
 						oldFocuseRow[col.ColumnName] = reader[col.ColumnName];
+						col.ReadOnly = readOnly;
 					}
 					reader.Dispose();
 					oldFocuseRow.EndEdit();
@@ -523,6 +525,7 @@ namespace Alredor.Common.AlredorGrid
 									deletedRow.RejectChanges();
 								}
 								MessageBox.Show(ex.ToString());
+								return;
 							}
 						}
 						else
@@ -537,7 +540,7 @@ namespace Alredor.Common.AlredorGrid
 							}									
 						}
 						// Runs only after the user confirmed, whether or not rows were stored in
-						// the database.
+						// the database, but not after a failed database deletion.
 						this.OnRowDeleted();
 					}
 				}
@@ -553,6 +556,10 @@ namespace Alredor.Common.AlredorGrid
 				this.RowDeleted(this, EventArgs.Empty);
 			}
 			// Schließen des Fensters, wenn keine Zeilen mehr vorhanden sind
+			if (!(base.Parent is XtraUserControl))
+			{
+				return;
+			}
 			Form f = ((XtraUserControl)base.Parent).ParentForm;
 			if (f is IAlredorFormDatapool2)
 			{

@@ -63,14 +63,16 @@ namespace Alredor.Common.ClientControl
         }
 
         /// <summary>
-        /// The control takes ownership of the assigned image: Dispose disposes it, so callers must
-        /// not share one Image between views.
+        /// The control takes ownership of the assigned image: Dispose, or a new image, disposes it,
+        /// so callers must not share one Image between views.
         /// </summary>
         public Image LargeCaptionImage
         {
             get { return _largeImage; }
             set
             {
+                if (_largeImage != null && _largeImage != value)
+                    _largeImage.Dispose();
                 _largeImage = value;
                 groupControl1.CaptionImage = _largeImage;
             }

@@ -36,7 +36,7 @@ namespace Alredor.Common.SelectForm {
 		}
 		private void InternalConstruct(Type alredorGridType, AlredorCommandBuilder command) {
 			InitializeComponent();
-			AlredorApp.LangManager.Translate(this);
+			_langManager.Translate(this);
 
 			this._allowSelectFieldName = string.Empty;
 			this._allowSelect = true;
@@ -52,8 +52,7 @@ namespace Alredor.Common.SelectForm {
 			_langManager.Translate(this._gridControl);
 			ctrl.TranslateColumns();
 
-			// These handlers are detached again in Dispose, which expects the grid control created
-			// here to exist.
+			// These handlers are detached again in Dispose.
 			ctrl.GridView.RowClick += new DevExpress.XtraGrid.Views.Grid.RowClickEventHandler(GridView_RowClick);
 			ctrl.GridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(GridView_FocusedRowChanged);
 		}
@@ -159,19 +158,22 @@ namespace Alredor.Common.SelectForm {
 			}	
 			
 			this.Cursor = Cursors.WaitCursor;
-			IAlredorSelectGrid ctrl = (IAlredorSelectGrid)this._gridControl;
-			// Previous conditions are cleared so each search starts from the same command without
-			// piling up filters.
-			ctrl.GridControl.AlredorCommandBuilder.Where.Clear();
-			string searchText = this._beSuchtext.EditValue.ToString();
-			SearchEventArgs searchArgs = new SearchEventArgs(searchText);
-			// Handlers may replace SuchText; the possibly changed value is what gets searched.
-			OnSearching(sender, searchArgs);
-			ctrl.GridControl.AlredorCommandBuilder.AddSearchWordLike(searchArgs.SuchText, Alredor.Common.SearchOption.Contained);
-			ctrl.GridControl.Fill();
-
-			// If Fill throws, this line is skipped and the wait cursor stays.
-			this.Cursor = Cursors.Arrow;
+			try {
+				IAlredorSelectGrid ctrl = (IAlredorSelectGrid)this._gridControl;
+				// Previous conditions are cleared so each search starts from the same command without
+				// piling up filters.
+				ctrl.GridControl.AlredorCommandBuilder.Where.Clear();
+				string searchText = this._beSuchtext.EditValue.ToString();
+				SearchEventArgs searchArgs = new SearchEventArgs(searchText);
+				// Handlers may replace SuchText; the possibly changed value is what gets searched.
+				OnSearching(sender, searchArgs);
+				ctrl.GridControl.AlredorCommandBuilder.AddSearchWordLike(searchArgs.SuchText, Alredor.Common.SearchOption.Contained);
+				ctrl.GridControl.Fill();
+			}
+			finally {
+				// The wait cursor goes even where Fill throws.
+				this.Cursor = Cursors.Arrow;
+			}
 		}
 		private void GridView_RowClick(object sender, DevExpress.XtraGrid.Views.Grid.RowClickEventArgs e) {
 			// Only a left double-click confirms; it goes through the same checks as the OK button.
@@ -196,11 +198,13 @@ namespace Alredor.Common.SelectForm {
 
 
 		protected override void Dispose( bool disposing ) {
-			// Runs on every Dispose call, including finalization, and assumes the grid control
-			// exists.
-			IAlredorSelectGrid ctrl = (IAlredorSelectGrid)this._gridControl;
-			ctrl.GridView.RowClick -= new RowClickEventHandler(this.GridView_RowClick);
-			ctrl.GridView.FocusedRowChanged -= new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
+			// Runs on every Dispose call, including finalization; a construction that failed
+			// before the grid control existed leaves nothing to detach.
+			IAlredorSelectGrid ctrl = this._gridControl as IAlredorSelectGrid;
+			if (ctrl != null) {
+				ctrl.GridView.RowClick -= new RowClickEventHandler(this.GridView_RowClick);
+				ctrl.GridView.FocusedRowChanged -= new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.GridView_FocusedRowChanged);
+			}
 
 			if (this._gridControl != null) this._gridControl.Dispose();
 			if( disposing ) {

@@ -131,6 +131,11 @@ namespace Alredor.Common.Tests
 			_form.SetClientControl(view);
 			Assert.Equal(new[] { "ClientAdded", "ClientActivated", "LoadData" }, view.Calls.ToArray());
 			Assert.Single(_form.Controls.OfType<TestView>());
+			_form.SetClientControl(null);
+			Assert.False(view.Visible);
+			_form.SetClientControl(view);
+			Assert.True(view.Visible);
+			Assert.Same(view, _form.CurrentClient);
 		}
 
 		[Fact]

@@ -280,6 +280,16 @@ namespace Alredor.Common.Tests
 		}
 
 		[Fact]
+		public void DisposedBoxNoLongerFollowsTheProperty()
+		{
+			Box box = new Box();
+			box.SetAndLoadProperty(AlredorApp.PropManager, "SingleSearchNorm");
+			box.Dispose();
+			AlredorApp.PropManager[PropertyName.SingleSearchNorm] = "C45/;/";
+			Assert.Equal("EN 10088", box.EditValue);
+		}
+
+		[Fact]
 		public void SearchButtonOrEnterStartsTheSearchWithTwoCharacters()
 		{
 			using (Form form = new Form())
@@ -371,7 +381,10 @@ namespace Alredor.Common.Tests
 				Assert.Equal(string.Empty, edit.ErrorText);
 				edit.EditValue = null;
 				Assert.Equal(DBNull.Value, edit.EditValue);
+				int validating = 0;
+				edit.Validating += delegate { validating++; };
 				Assert.True(edit.Validate());
+				Assert.Equal(1, validating);
 				edit.IsDBNullValue = false;
 				Assert.Null(edit.EditValue);
 

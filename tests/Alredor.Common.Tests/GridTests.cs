@@ -194,6 +194,30 @@ namespace Alredor.Common.Tests
 		}
 
 		[Fact]
+		public void GridStraightOnAFormRemovesTheSelectedRowsOnly()
+		{
+			Guid a = AddWks("A", "G"), b = AddWks("B", "G");
+			using (Form form = new Form())
+			{
+				KeyGrid grid = new KeyGrid();
+				form.Controls.Add(grid);
+				form.Show();
+				grid.AlredorCommandBuilder = _grid.AlredorCommandBuilder;
+				grid.AllowDelete = true;
+				grid.Fill();
+				GridView view = (GridView)grid.DefaultView;
+				view.OptionsSelection.MultiSelect = true;
+				grid.FocusRowById(a);
+				view.SelectRow(1);
+				Db.AnswerMessageBox("Yes", null);
+				grid.DeleteSelectedRows(false);
+				Assert.Equal(2, view.RowCount);
+				Assert.DoesNotContain(b, new[] { view.GetDataRow(0)["wks_id"], view.GetDataRow(1)["wks_id"] });
+				Assert.Equal(4L, Db.Scalar("SELECT count(*) FROM wks"));
+			}
+		}
+
+		[Fact]
 		public void NoAnswerNoDelete()
 		{
 			_grid.Fill();
@@ -248,13 +272,30 @@ namespace Alredor.Common.Tests
 			Db.Exec("INSERT INTO wks (wks_id, wks_nummer, wks_name, wks_analyse) VALUES (@p0, '1.4541', 'X6CrNiTi18-10', 1)", Guid.NewGuid());
 		}
 
-		private static Alredor.Common.SelectForm.SelectForm Create()
+		private static WksSearchCommandBuilder Builder()
 		{
 			WksSearchCommandBuilder builder = new WksSearchCommandBuilder();
 			builder.TableName = "wks";
 			builder.SelectText = "SELECT wks_id, wks_nummer, wks_name, wks_analyse <> 1 AS selectable FROM wks %WHERE% ORDER BY wks_name";
 			builder.SearchInFields = "wks_name,wks_nummer";
-			return new Alredor.Common.SelectForm.SelectForm(typeof(WksSelectGrid), builder);
+			return builder;
+		}
+
+		private static Alredor.Common.SelectForm.SelectForm Create()
+		{
+			return new Alredor.Common.SelectForm.SelectForm(typeof(WksSelectGrid), Builder());
+		}
+
+		[Fact]
+		public void OwnLanguageManagerTranslatesTheForm()
+		{
+			AlredorApp.LangManager.Culture = "de";
+			AlredorLanguageManager english = new AlredorLanguageManager("Alredor.Common.Tests.Texts", typeof(Db));
+			english.Culture = "en";
+			using (Alredor.Common.SelectForm.SelectForm form = new Alredor.Common.SelectForm.SelectForm(typeof(WksSelectGrid), Builder(), english))
+			{
+				Assert.Equal("Start search", ((ButtonEdit)form.Controls["_beSuchtext"]).Properties.Buttons[0].Caption);
+			}
 		}
 
 		private static void Search(Alredor.Common.SelectForm.SelectForm form, string text)
