@@ -134,6 +134,8 @@ namespace Alredor.Common
 
         public void Translate(XtraForm frm)
         {
+            // The form's own title first, then its children.
+            base.Translate(frm);
             if (frm.Controls.Count > 0)
             {
                 foreach (Control ctrl in frm.Controls)
@@ -295,8 +297,8 @@ namespace Alredor.Common
 
         /// <summary>
         /// The Tag holds a FieldName-to-original-caption map built on the first call. A duplicate
-        /// FieldName throws on Add, and a column added after the first call has no entry, so the
-        /// indexer throws KeyNotFoundException.
+        /// FieldName throws on Add; a column added after the first call enters the map with its
+        /// caption when a later call first meets it.
         /// </summary>
         public void Translate(RepositoryItemLookUpEdit lookUp)
         {
@@ -313,6 +315,8 @@ namespace Alredor.Common
             Dictionary<string, string> captions = (Dictionary<string, string>)lookUp.Tag;
             foreach (LookUpColumnInfo column in lookUp.Columns)
             {
+                if (!captions.ContainsKey(column.FieldName))
+                    captions.Add(column.FieldName, column.Caption);
                 string oldCaption = captions[column.FieldName];
                 column.Caption = GetString(oldCaption); // Übersetzung
             }
@@ -352,27 +356,27 @@ namespace Alredor.Common
         }
 
         /// <summary>
-        /// Descriptions are keyed by ImageIndex. Two items sharing an index make Add throw, and an
-        /// item added later with a new index is missing from the stored map.
+        /// Descriptions are keyed by the item itself, so items sharing an ImageIndex keep their
+        /// own; an item added later is missing from the stored map.
         /// </summary>
         public void Translate(ImageComboBoxEdit cbEdit)
         {
             // This new dictionary is used only when Tag is still empty; otherwise it is replaced
             // by the stored one.
-            Dictionary<int, string> tagDescription = new Dictionary<int, string>();
+            Dictionary<ImageComboBoxItem, string> tagDescription = new Dictionary<ImageComboBoxItem, string>();
             if (cbEdit.Tag == null)
             {
                 foreach (ImageComboBoxItem item in cbEdit.Properties.Items)
                 {
-                    tagDescription.Add(item.ImageIndex, item.Description);
+                    tagDescription.Add(item, item.Description);
                 }
                 cbEdit.Tag = tagDescription;
             }
-            tagDescription = (Dictionary<int, string>)cbEdit.Tag;
+            tagDescription = (Dictionary<ImageComboBoxItem, string>)cbEdit.Tag;
 
             foreach (ImageComboBoxItem item in cbEdit.Properties.Items)
             {
-                item.Description = GetString(tagDescription[item.ImageIndex]); // Übersetzung
+                item.Description = GetString(tagDescription[item]); // Übersetzung
             }
         }
 

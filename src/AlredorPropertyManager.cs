@@ -44,6 +44,9 @@ namespace Alredor.Common
 		public void SaveToFileIfPropertyChanged()
 		{
 			base.SaveToFile(_modifiedUserScope, _modifiedAppScope);
+			// Saved scopes count as unchanged until the next change.
+			_modifiedUserScope = false;
+			_modifiedAppScope = false;
 		}
 	}
 
@@ -200,7 +203,7 @@ namespace Alredor.Common
 			stream.Seek(0, SeekOrigin.Begin);
 			string text = reader.ReadToEnd();
 			
-			if(!this[propName].ToString().Equals(stream))
+			if(!this[propName].ToString().Equals(text))
 			{
 				this[propName] = text;
 			}

@@ -43,9 +43,13 @@ namespace Alredor.Common.Datapool
             else
             {
                 startImageIndex = _datapoolImages.Images.Count;
-                foreach (System.Drawing.Image image in nodeCollection.DatapoolImages.Images)
+                // A collection without images adds none.
+                if (nodeCollection.DatapoolImages != null)
                 {
-                    _datapoolImages.AddImage(image);
+                    foreach (System.Drawing.Image image in nodeCollection.DatapoolImages.Images)
+                    {
+                        _datapoolImages.AddImage(image);
+                    }
                 }
             }
 

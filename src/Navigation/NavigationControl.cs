@@ -504,20 +504,20 @@ namespace Alredor.Common.Navigation
                 {
                     currTabPage.PageEnabled = false;
                 }
-                // Raised once for each tab, not once per refresh; three tabs give three events.
-                if (fireDatapooChangeEvent && DatapoolChanged != null)
-                    DatapoolChanged(null, EventArgs.Empty);
                 control.DatapoolTreeList.BeforeFocusNode += DatapoolTreeList_BeforeFocusNode;
                 control.DatapoolTreeList.AfterFocusNode += DatapoolTreeList_AfterFocusNode;
             }
+            // Raised once per refresh, after every tab is refilled.
+            if (fireDatapooChangeEvent && DatapoolChanged != null)
+                DatapoolChanged(null, EventArgs.Empty);
         }
 
         public void RefreshDatapool(bool fireDatapooChangeEvent, Guid selectedPrgDatapoolId)
         {
-            // The tab is selected before the refresh, so its SelectedPageChanged sees the old
-            // nodes, which are then cleared.
-            this.SelectTabPageDatapool(selectedPrgDatapoolId);
+            // The tab is selected after the refresh, so its SelectedPageChanged sees the new
+            // nodes.
             this.RefreshDatapool(fireDatapooChangeEvent);
+            this.SelectTabPageDatapool(selectedPrgDatapoolId);
         }
 
         public void RefreshResultpool()

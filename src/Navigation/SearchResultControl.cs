@@ -34,7 +34,7 @@ namespace Alredor.Common.Navigation
             // E.g. with height 25 and two links already present, the third is placed at Y 50 + 27
             // + 3 = 80.
             item.Location = new Point(10, posY + titleBarHeight+3);
-            item.Size = new Size(base.Size.Width - 6, _itemHeight);
+            item.Size = new Size(base.Size.Width - 20, _itemHeight);
             item.Anchor = (System.Windows.Forms.AnchorStyles.Top 
                 | System.Windows.Forms.AnchorStyles.Left
                 | System.Windows.Forms.AnchorStyles.Right);

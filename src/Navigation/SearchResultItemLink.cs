@@ -24,21 +24,25 @@ namespace Alredor.Common.Navigation
 		protected override void OnMouseEnter(EventArgs e)
 		{
 			base.OnMouseEnter(e);
-			// Remembers the font on enter so that leave can put it back; a new underlined font is
-			// created on every mouse move.
+			// Remembers the font on enter so that leave can put it back; the first mouse move
+			// creates the underlined font, which leave disposes.
 			_oriFont = this.Font;
 		}
 
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
-			this.Font = new Font(_oriFont, FontStyle.Underline);
+			if (this.Font == _oriFont)
+				this.Font = new Font(_oriFont, FontStyle.Underline);
 		}
 		
 		protected override void OnMouseLeave(EventArgs e)
 		{
 			base.OnMouseLeave(e);
+			Font underlined = this.Font;
 			this.Font = _oriFont;
+			if (underlined != _oriFont)
+				underlined.Dispose();
 		}
 	}
 }

@@ -242,6 +242,12 @@ namespace Alredor.Common.Tests
 			empty.AddDatapoolNodes(third);
 			Assert.Same(third.DatapoolImages, empty.DatapoolImages);
 			Assert.Equal(1, c.ImageIndex);
+
+			DatapoolNodeCollection withoutImages = new DatapoolNodeCollection();
+			withoutImages.AddNode(Node(prg, "d", null));
+			main.AddDatapoolNodes(withoutImages);
+			Assert.Equal(3, main.Count);
+			Assert.Equal(5, main.DatapoolImages.Images.Count);
 		}
 	}
 

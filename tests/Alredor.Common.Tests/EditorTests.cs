@@ -55,6 +55,7 @@ namespace Alredor.Common.Tests
 				LookUp.Properties.Buttons.Add(new EditorButton(ButtonPredefines.Glyph, "detail", -1, true, true, false, ImageLocation.MiddleCenter, null, null));
 				ImageCombo.Properties.Items.Add(new ImageComboBoxItem("gueltig", "G", 0));
 				ImageCombo.Properties.Items.Add(new ImageComboBoxItem("ungueltig", "U", 1));
+				ImageCombo.Properties.Items.Add(new ImageComboBoxItem("werte", "W", 1));
 				Radio.Properties.Items.Add(new RadioGroupItem(1, "werkstoffe"));
 				Radio.Properties.Items.Add(new RadioGroupItem(2, "normen"));
 				GridView view = (GridView)Grid.DefaultView;
@@ -87,7 +88,7 @@ namespace Alredor.Common.Tests
 			return new List<string> {
 				form.Label.Text, form.Fixed.Text, form.Button.Text, form.Button.ToolTip, form.ButtonEdit.Properties.Buttons[0].Caption,
 				form.Combo.Properties.Buttons[0].Caption, form.LookUp.Properties.Columns[0].Caption, form.LookUp.Properties.Buttons[0].Caption,
-				form.ImageCombo.Properties.Items[1].Description, form.Link.Text, form.Radio.Properties.Items[0].Description,
+				form.ImageCombo.Properties.Items[1].Description, form.ImageCombo.Properties.Items[2].Description, form.Link.Text, form.Radio.Properties.Items[0].Description,
 				view.ViewCaption, view.Columns[0].Caption, form.Banded.ViewCaption, form.Band.Caption, form.Menu.Items[0].Text,
 				form.Group.Caption, form.Item.Caption, form.InGroup.Text, form.User.ContextMenuStrip.Items[0].Text,
 				ribbon.Pages[0].Text, ribbon.Pages[0].Groups[0].Text, ribbon.Items[0].Caption,
@@ -115,17 +116,21 @@ namespace Alredor.Common.Tests
 				lang.Translate(form);
 				lang.Translate(ribbon);
 				lang.Translate(docks);
-				Assert.Equal(new[] { "Materials", "SoDat", "Save", "Tip", "Search", "Open", "Designation", "Details", "Invalid", "Home page",
+				Assert.Equal(new[] { "Materials", "SoDat", "Save", "Tip", "Search", "Open", "Designation", "Details", "Invalid", "Values", "Home page",
 					"Materials", "Materials", "Number", "Details", "Values", "Copy", "Standards", "More", "Range", "Title",
 					"File", "View", "Open", "Start search", "Details" }, Captions(form, ribbon, docks).ToArray());
 				Assert.Equal("1.4301", form.ButtonEdit.EditValue);
 				Assert.Equal("titel", form.Picture.Text);
 
+				form.Text = "titel";
+				form.LookUp.Properties.Columns.Add(new LookUpColumnInfo("nummer", "nummer"));
 				lang.Culture = "de";
 				lang.Translate(form);
+				Assert.Equal("Titel", form.Text);
+				Assert.Equal("Nummer", form.LookUp.Properties.Columns[1].Caption);
 				lang.Translate(ribbon);
 				lang.Translate(docks);
-				Assert.Equal(new[] { "Werkstoffe", "SoDat", "Speichern", "Tipp", "Suchen", "Öffnen", "Bezeichnung", "Einzelheiten", "Ungültig", "Startseite",
+				Assert.Equal(new[] { "Werkstoffe", "SoDat", "Speichern", "Tipp", "Suchen", "Öffnen", "Bezeichnung", "Einzelheiten", "Ungültig", "Werte", "Startseite",
 					"Werkstoffe", "Werkstoffe", "Nummer", "Einzelheiten", "Werte", "Kopieren", "Normen", "Mehr", "Bereich", "Titel",
 					"Datei", "Ansicht", "Öffnen", "Suche starten", "Einzelheiten" }, Captions(form, ribbon, docks).ToArray());
 			}
