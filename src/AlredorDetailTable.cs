@@ -46,8 +46,8 @@ namespace Alredor.Common
 		#region private void CreateStyles()	
 		/// <summary>
 		/// The registration order fixes the style index: 0 is the large category header, 5 the bold
-		/// grey label, 8 the red text. Inserting or reordering styles shifts every index used by
-		/// callers.
+		/// grey label, 8 the red text. Inserting or reordering styles shifts every index that
+		/// AlredorDetailTableStyle names.
 		/// </summary>
 		private void CreateStyles()
 		{
@@ -141,14 +141,14 @@ namespace Alredor.Common
 
 		#region public meldavelTableRow AddCategory(string caption)  
 		/// <summary>
-		/// Adds a non-editable row holding a single cell in style 3, the bold blue-on-grey header,
+		/// Adds a non-editable row holding a single cell in the bold blue-on-grey Kategorie style,
 		/// and returns it so callers can set further row flags.
 		/// </summary>
 		public meldavelTableRow AddCategory(string caption)
 		{
 			meldavelTableRow Row = Table.NewRow();
 			Row.AllowEdit = false;
-			Row.Cells.Add(Row.NewCell(caption, 3));
+			Row.Cells.Add(Row.NewCell(caption, (int)AlredorDetailTableStyle.Kategorie));
 			Row.Cells.AutoLayout();
 				
 			Table.Rows.Add(Row);	
@@ -252,7 +252,7 @@ namespace Alredor.Common
 				Cell = Row.Cells.Add(string.Format("<strong>{0}</strong>\n{1}", 
 				                                   wksRow["quelle"].ToString().Trim(), 
 				                                   wksRow["norm_titel"].ToString()),
-				                     2);
+				                     (int)AlredorDetailTableStyle.Standard);
 				// Fixed height so that the bold source name and the title below it both fit.
 				Row.RowHeight = 100;
 				Row.Cells.AutoLayout();
@@ -260,12 +260,12 @@ namespace Alredor.Common
 
 				#region Land
 				Row = Table.NewRow();
-				// Label cell uses style 5 and keeps a fixed width of 70 because its automatic
+				// The label cell keeps a fixed width of 70 because its automatic
 				// layout is switched off.
-				Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("land:"),5));
+				Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("land:"),(int)AlredorDetailTableStyle.StandardBoldLeft));
 				Cell.AutoLayout = false;
 				Cell.Width = 70;
-				Cell = Row.Cells.Add(Row.NewCell(wksRow["land"].ToString().Trim(),2));
+				Cell = Row.Cells.Add(Row.NewCell(wksRow["land"].ToString().Trim(),(int)AlredorDetailTableStyle.Standard));
 				Row.Cells.AutoLayout();
 				Table.Rows.Add(Row);
 				#endregion
@@ -280,10 +280,10 @@ namespace Alredor.Common
 				{
 					#region Status
 					Row = Table.NewRow();
-					Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("status:"),5));
+					Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("status:"),(int)AlredorDetailTableStyle.StandardBoldLeft));
 					Cell.AutoLayout = false;
 					Cell.Width = 70;
-					Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("ungültig"),8));
+					Cell = Row.Cells.Add(Row.NewCell(AlredorApp.GetString("ungültig"),(int)AlredorDetailTableStyle.StatusInvalid));
 					Row.Cells.AutoLayout();
 					Table.Rows.Add(Row);
 					#endregion
@@ -307,7 +307,7 @@ namespace Alredor.Common
 					Row = Table.NewRow();
 					Row.PrintHeader = true;
 					Row.AllowEdit = false;
-					Cell = Row.Cells.Add(WksGrpList,2);
+					Cell = Row.Cells.Add(WksGrpList,(int)AlredorDetailTableStyle.Standard);
 					Row.Cells.AutoLayout();
 					Table.Rows.Add(Row);
 				}
@@ -325,7 +325,7 @@ namespace Alredor.Common
 			
 			Row = Table.NewRow();
 			Row.AllowEdit = false;
-			Row.Cells.Add(Row.NewCell(WerkstoffHelper.GetWksName(wksNummer, wksName),2));
+			Row.Cells.Add(Row.NewCell(WerkstoffHelper.GetWksName(wksNummer, wksName),(int)AlredorDetailTableStyle.Standard));
 			Row.Cells.AutoLayout();
 			
 			Table.Rows.Add(Row);			

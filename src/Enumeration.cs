@@ -130,8 +130,8 @@ namespace Alredor.Common
     }
 
     /// <summary>
-    /// Explicit numbers are kept because they are probably stored or compared as integers; changing
-    /// them would break those comparisons.
+    /// Style indices of AlredorDetailTable: each number is the position at which its constructor
+    /// registers that cell style.
     /// </summary>
     public enum AlredorDetailTableStyle
     {

@@ -423,18 +423,18 @@ namespace Alredor.Common
 		}
 
 		/// <summary>
-		/// Codes follow AnalyseArt: 1 has no analysis (null), 2 is its own analysis source, 3 is
-		/// resolved to the one own-analysis material sharing its wks_anly_id.
+		/// Keine has no analysis (null), Eigene is its own analysis source, and Fremde is resolved
+		/// to the one own-analysis material sharing its wks_anly_id.
 		/// </summary>
 		public static DataRow GetAnalysisSource(DataRow wksRow)
 		{
 			DataRow _drResult = null;
 			switch ((int)wksRow["wks_analyse"])
 			{
-				case 2:
+				case (int)AnalyseArt.Eigene:
 					_drResult = wksRow;
 					break;
-				case 3:
+				case (int)AnalyseArt.Fremde:
 					// wenn Fremdwerkstoff muss auch der Analysenbezug geholt werden!
 					DataTable _dtAnaly = meldavelDataTable.GetDataTable(
 							"SELECT wks_id,wks_vgl_id,wks_anly_id,wks_analyse,wks_nummer,wks_name,wks_norm_id,wks_lwerk_id," +
@@ -450,7 +450,7 @@ namespace Alredor.Common
 						throw new ApplicationException("Keine eindeutige Analysenbeziehung.");
 					_dtAnaly.Dispose();
 					break;
-				case 1:
+				case (int)AnalyseArt.Keine:
 					break;
 			}
 			return _drResult;

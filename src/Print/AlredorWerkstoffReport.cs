@@ -169,14 +169,14 @@ namespace Alredor.Common.Print
 
 		#region PrintAnly
 		/// <summary>
-		/// A wks_analyse value of 1 prints nothing; any other value prints the analysis from the
-		/// source.
+		/// A material without an analysis (AnalyseArt.Keine) prints nothing; any other prints the
+		/// analysis from its source.
 		/// </summary>
 		private void PrintAnly()
 		{
 			// Ist als analyse nicht geändert, sondern Quelle 
 			// Norm- oder Listen-Analyse verwenden
-			if((int)_wksRow["wks_analyse"] != 1)
+			if((int)_wksRow["wks_analyse"] != (int)AnalyseArt.Keine)
 			{
 				DataRow anlysrc = WerkstoffHelper.GetAnalysisSource(_wksRow);
 
