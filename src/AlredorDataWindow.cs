@@ -79,7 +79,7 @@ namespace Alredor.Common
         {
             PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(ctrl);
 
-            bool layoutChanged = false;
+            bool readOnlyPropertySet = false;
             for (int i = 0; i < pdc.Count; i++)
             {
 
@@ -97,7 +97,7 @@ namespace Alredor.Common
                     if (prop != null)
                     {
                         prop.SetValue(valueProperties, readOnly, null);
-                        layoutChanged = true;
+                        readOnlyPropertySet = true;
                     }
                     // Editor buttons stay clickable in read-only mode unless disabled here.
                     if (valueProperties is DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)
@@ -105,7 +105,7 @@ namespace Alredor.Common
                         DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit btnedit = (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)valueProperties;
                         foreach (DevExpress.XtraEditors.Controls.EditorButton btn in btnedit.Buttons)
                         {
-                            SetReadOnly_btn(btn, readOnly);
+                            SetButtonReadOnly(btn, readOnly);
                         }
                     }
 
@@ -113,7 +113,7 @@ namespace Alredor.Common
                 }
                 else if (String.Equals(pdc[i].Name, "ReadOnly", StringComparison.OrdinalIgnoreCase))
                 {
-                    // A direct ReadOnly property does not set layoutChanged, so the control is
+                    // A direct ReadOnly property does not set readOnlyPropertySet, so the control is
                     // also disabled.
                     pdc[i].SetValue(ctrl, readOnly);
                     break;
@@ -122,14 +122,14 @@ namespace Alredor.Common
 
             // Controls without a Properties.ReadOnly are disabled instead, e.g. read-only true
             // gives Enabled false.
-            if (!layoutChanged)
+            if (!readOnlyPropertySet)
             {
                 ((Control)ctrl).Enabled = !readOnly;
             }
 
-            foreach (Control crtl in ctrl.Controls)
+            foreach (Control child in ctrl.Controls)
             {
-                SetReadOnly(crtl, readOnly);
+                SetReadOnly(child, readOnly);
             }
         }
 
@@ -143,13 +143,13 @@ namespace Alredor.Common
                 return;
             }
 
-            foreach (Control crtl in ctrl.Controls)
+            foreach (Control child in ctrl.Controls)
             {
-                SetReadOnlyIfBound(crtl, readOnly);
+                SetReadOnlyIfBound(child, readOnly);
             }
         }
 
-        void SetReadOnly_btn(DevExpress.XtraEditors.Controls.EditorButton btn, bool readOnly)
+        void SetButtonReadOnly(DevExpress.XtraEditors.Controls.EditorButton btn, bool readOnly)
         {
             btn.Enabled = !readOnly;
         }

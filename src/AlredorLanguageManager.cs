@@ -24,8 +24,8 @@ namespace Alredor.Common
     /// </summary>
     public class AlredorLanguageManager : meldavelLangManager
     {
-        public AlredorLanguageManager(string baseName, Type assemblyName)
-            : base(baseName, assemblyName)
+        public AlredorLanguageManager(string baseName, Type assemblyType)
+            : base(baseName, assemblyType)
         {
             // Tells the base manager to keep base texts in Tag as well, matching the Tag-as-key
             // convention every overload here relies on.
@@ -467,16 +467,16 @@ namespace Alredor.Common
                     if (view is DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView)
                     {
                         DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView advView = (DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView)gridView;
-                        foreach (DevExpress.XtraGrid.Views.BandedGrid.GridBand col in advView.Bands)
+                        foreach (DevExpress.XtraGrid.Views.BandedGrid.GridBand band in advView.Bands)
                         {
                             // Tag sicherstellen
-                            if (col.Tag == null)
+                            if (band.Tag == null)
                             {
-                                col.Tag = col.Caption;
+                                band.Tag = band.Caption;
                             }
                             // Übersetzung
-                            string caption = col.Tag.ToString();
-                            col.Caption = GetString(caption);
+                            string caption = band.Tag.ToString();
+                            band.Caption = GetString(caption);
                         }
                     }
 

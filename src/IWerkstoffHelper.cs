@@ -8,7 +8,7 @@ namespace Alredor.Common
 	/// </summary>
 	public interface IWerkstoffHelper
 	{
-		DataRow GetAnalyseRow(DataRow _wksRow);
+		DataRow GetAnalyseRow(DataRow wksRow);
 		DataRow GetAnalysisSource(DataRow wksRow);
 		string GetAnlyMinMaxString(string element, decimal min, decimal max);
 		string GetWksFullName(Guid wksId);

@@ -11,7 +11,7 @@ namespace Alredor.Common
 	/// </summary>
 	public class SearchMRUEdit : DevExpress.XtraEditors.MRUEdit
 	{
-		private string _seperator = "/,/";
+		private string _separator = "/,/";
 
 		private string _propertyName;
 		private TaldaVo.meldavelPropertyManager2 _propertyManager;
@@ -31,7 +31,7 @@ namespace Alredor.Common
 																	 };
 
 			this.Properties.Buttons.AddRange(btns);
-			this.ButtonClick += new ButtonPressedEventHandler(AlredorMRUEdit_ButtonClick);
+			this.ButtonClick += new ButtonPressedEventHandler(SearchMRUEdit_ButtonClick);
 
 			// Reloads the history whenever the watched property changes elsewhere, so several
 			// boxes on the same property stay in step.
@@ -82,7 +82,7 @@ namespace Alredor.Common
 			this.EditValue = split[0];
 			// Assumes the stored value contains "/;/"; a value without it leaves split with one
 			// element.
-			split2 = split[1].Split(new string[] { this._seperator }, StringSplitOptions.RemoveEmptyEntries);
+			split2 = split[1].Split(new string[] { this._separator }, StringSplitOptions.RemoveEmptyEntries);
 			if (split2.Length > 0)
 				this.Properties.Items.AddRange(split2);
 			return true;
@@ -111,11 +111,11 @@ namespace Alredor.Common
                 for (int i = 0; i < histCount && i < this.Properties.Items.Count; i++)
                 {
                     object item = this.Properties.Items[i];
-					values += item.ToString() + this._seperator;
+					values += item.ToString() + this._separator;
 				}
 				// Drops the trailing separator, e.g. "a/,/b/,/" becomes "a/,/b".
 				if (values.Length > 0)
-					values = values.Remove(values.Length - this._seperator.Length);
+					values = values.Remove(values.Length - this._separator.Length);
 			}
 
 			// With neither text nor items the property is cleared instead of storing a bare "/;/".
@@ -138,7 +138,7 @@ namespace Alredor.Common
 
 
 		#region Events
-		private void AlredorMRUEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+		private void SearchMRUEdit_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
 		{
 			// Index 1 is the search glyph button added in InternalConstruct; index 0 is the
 			// drop-down.
@@ -164,7 +164,7 @@ namespace Alredor.Common
 			if (e.KeyCode == Keys.Return)
 			{
 				ButtonPressedEventArgs args = new ButtonPressedEventArgs(this.Properties.Buttons[1]);
-				this.AlredorMRUEdit_ButtonClick(this, args);
+				this.SearchMRUEdit_ButtonClick(this, args);
 			}
 			base.OnKeyDown (e);
 		}

@@ -238,9 +238,9 @@ namespace Alredor.Common
 		/// <summary>
 		/// Returns Guid.Empty when the material is missing or has no comparison id.
 		/// </summary>
-		public static Guid GetVglIdByWksId(Guid _wksId1)
+		public static Guid GetVglIdByWksId(Guid wksId)
 		{
-			object _oValue = meldavelDataTable.ExecuteScalar("SELECT wks_vgl_id FROM wks WHERE wks_id='" + _wksId1.ToString() + "'");
+			object _oValue = meldavelDataTable.ExecuteScalar("SELECT wks_vgl_id FROM wks WHERE wks_id='" + wksId.ToString() + "'");
 			Guid _vglId = Guid.Empty;
 			if (_oValue is Guid)
 				_vglId = (Guid)_oValue;

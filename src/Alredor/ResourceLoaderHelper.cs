@@ -41,11 +41,11 @@ namespace Alredor
         /// </summary>
         public static DevExpress.Utils.ImageCollection GetImageCollection16x16(System.Type assemblyType, string imageName)
         {
-            DevExpress.Utils.ImageCollection _imageCollection = new DevExpress.Utils.ImageCollection();
-            _imageCollection.ImageSize = new System.Drawing.Size(16,16);
-            _imageCollection.TransparentColor = System.Drawing.Color.Fuchsia;
-            _imageCollection.AddImageStrip((System.Drawing.Image) TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName));
-            return _imageCollection;
+            DevExpress.Utils.ImageCollection imageCollection = new DevExpress.Utils.ImageCollection();
+            imageCollection.ImageSize = new System.Drawing.Size(16,16);
+            imageCollection.TransparentColor = System.Drawing.Color.Fuchsia;
+            imageCollection.AddImageStrip((System.Drawing.Image) TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName));
+            return imageCollection;
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace Alredor
         /// </summary>
         public static System.Drawing.Image GetImageTransparentFuchsia(System.Type assemblyType, string imageName)
         {
-            System.Drawing.Bitmap _btm = TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName);
-            _btm.MakeTransparent(Color.Fuchsia);
-            return _btm;
+            System.Drawing.Bitmap bitmap = TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName);
+            bitmap.MakeTransparent(Color.Fuchsia);
+            return bitmap;
         }
     }
 }

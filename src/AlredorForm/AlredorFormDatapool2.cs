@@ -64,7 +64,7 @@ namespace Alredor.Common.AlredorForm {
 			// The main window is told about the form during construction, before the form is
 			// shown.
 			AlredorApp.MainWindow.OnFormCreated(this, new NavigationEventArgs(this._navigationControl));
-			this._navigationControl.DatapoolChanged += new EventHandler(this._datapoolControl_OnDatapoolChanged);
+			this._navigationControl.DatapoolChanged += new EventHandler(this._navigationControl_DatapoolChanged);
 
 		}
 
@@ -109,7 +109,7 @@ namespace Alredor.Common.AlredorForm {
 			}
 		}
 
-		private void _datapoolControl_OnDatapoolChanged(object sender, EventArgs e) {
+		private void _navigationControl_DatapoolChanged(object sender, EventArgs e) {
 			// With a single history entry or none there is nothing to drop, so the current view
 			// stays as it is.
 			if (_clientHistory.Count <= 1) {

@@ -288,31 +288,31 @@ namespace Alredor.Common.AlredorGrid
 			if (bv is GridView)
 			{
 				GridView focusedView = (GridView) bv;
-				DataRow oldFocuseRow = focusedView.GetFocusedDataRow();
-				if (oldFocuseRow == null)
+				DataRow oldFocusedRow = focusedView.GetFocusedDataRow();
+				if (oldFocusedRow == null)
 					return;
 				// The id column is cast to Guid, so tables must use Guid keys.
-				System.Guid oldId = (System.Guid) oldFocuseRow[this._table.TableName + "_id"];
+				System.Guid oldId = (System.Guid) oldFocusedRow[this._table.TableName + "_id"];
 				this.SuspendLayout();
 				meldavelCommandBuilder search = new meldavelCommandBuilder(this._commandBuilder.TableName);
 				search.SelectText = this._commandBuilder.SelectText;
-				search.Where.AddString(search.PrimaryKeyName, oldFocuseRow[search.PrimaryKeyName].ToString());
+				search.Where.AddString(search.PrimaryKeyName, oldFocusedRow[search.PrimaryKeyName].ToString());
 				IDataReader reader = search.SelectCommand.ExecuteReader();
 				// setzt die Daten der Fokussierten Zeile zurück
 				if (reader.Read())
 				{
-					oldFocuseRow.BeginEdit();
+					oldFocusedRow.BeginEdit();
 					foreach (System.Data.DataColumn col in this._table.Columns)
 					{
 						// Read-only columns are unlocked so every field can be overwritten with
 						// the database value, and locked again afterwards.
 						bool readOnly = col.ReadOnly;
 						col.ReadOnly = false;
-						oldFocuseRow[col.ColumnName] = reader[col.ColumnName];
+						oldFocusedRow[col.ColumnName] = reader[col.ColumnName];
 						col.ReadOnly = readOnly;
 					}
 					reader.Dispose();
-					oldFocuseRow.EndEdit();
+					oldFocusedRow.EndEdit();
 					focusedView.RefreshRow(focusedView.FocusedRowHandle);
 				}
 				if (reader != null)

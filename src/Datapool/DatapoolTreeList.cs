@@ -108,14 +108,14 @@ namespace Alredor.Common.Datapool {
 		/// matches.
 		/// </summary>
 		public DatapoolNode GetDatapoolNode(Guid dataSourceId) {
-			DatapoolNode dt = null;
+			DatapoolNode result = null;
 			DatapoolNodeCollection nodeList = (DatapoolNodeCollection)this.DataSource;
 			foreach(DatapoolNode node in nodeList) {
 				if (node.DataSourceId == dataSourceId) {
-					dt = node;
+					result = node;
 				}
 			}
-			return dt;
+			return result;
 		}
 
 		public TreeListNode GetFirstEnabledNode() {

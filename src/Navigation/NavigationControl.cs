@@ -470,7 +470,7 @@ namespace Alredor.Common.Navigation
         /// When no collection was ever set, the trees stay empty after clearing; only the caption
         /// is refreshed.
         /// </summary>
-        public void RefreshDatapool(bool fireDatapooChangeEvent)
+        public void RefreshDatapool(bool fireDatapoolChangeEvent)
         {
             ClearDatapoolNodes();
             RefreshCaptionDatapool();
@@ -508,15 +508,15 @@ namespace Alredor.Common.Navigation
                 control.DatapoolTreeList.AfterFocusNode += DatapoolTreeList_AfterFocusNode;
             }
             // Raised once per refresh, after every tab is refilled.
-            if (fireDatapooChangeEvent && DatapoolChanged != null)
+            if (fireDatapoolChangeEvent && DatapoolChanged != null)
                 DatapoolChanged(null, EventArgs.Empty);
         }
 
-        public void RefreshDatapool(bool fireDatapooChangeEvent, Guid selectedPrgDatapoolId)
+        public void RefreshDatapool(bool fireDatapoolChangeEvent, Guid selectedPrgDatapoolId)
         {
             // The tab is selected after the refresh, so its SelectedPageChanged sees the new
             // nodes.
-            this.RefreshDatapool(fireDatapooChangeEvent);
+            this.RefreshDatapool(fireDatapoolChangeEvent);
             this.SelectTabPageDatapool(selectedPrgDatapoolId);
         }
 

@@ -117,7 +117,7 @@ namespace Alredor.Common.Start
 			this._pbCollapse.Name = "_pbCollapse";
 			this._pbCollapse.Size = new System.Drawing.Size(16, 16);
 			this._pbCollapse.TabIndex = 42;
-			this._pbCollapse.Click += new System.EventHandler(this._pbColapse_Click);
+			this._pbCollapse.Click += new System.EventHandler(this._pbCollapse_Click);
 			// 
 			// imageCollection2
 			// 
@@ -469,7 +469,7 @@ namespace Alredor.Common.Start
 		/// Reuses the double-click toggle so the button and the double click cannot fall out of
 		/// step.
 		/// </summary>
-		private void _pbColapse_Click(object sender, System.EventArgs e)
+		private void _pbCollapse_Click(object sender, System.EventArgs e)
 		{
 			this._pcFooter_DoubleClick(null, EventArgs.Empty);
 		}

@@ -5,15 +5,12 @@ using System.Collections;
 namespace Alredor.Common.Suche
 {
 	/// <summary>
-	/// Summary description for SearchResultPool2.
+	/// Search results in order; only the first view added through Add(scc) that has data is
+	/// marked for selection.
 	/// </summary>
 	public class SearchResultPool2 : System.Collections.CollectionBase
 	{
-        /// <summary>
-        /// Search results in order; only the first view added through Add(scc) that has data is
-        /// marked for selection.
-        /// </summary>
-        private IAlredorFormDatapool2 _parenForm;
+        private IAlredorFormDatapool2 _parentForm;
 		private bool _isSetClientControlToSelect;
 
 		public SearchResultPool2()
@@ -31,8 +28,8 @@ namespace Alredor.Common.Suche
 
 		public IAlredorFormDatapool2 ParentForm 
 		{
-			get {return this._parenForm;}
-			set {this._parenForm = value;}
+			get {return this._parentForm;}
+			set {this._parentForm = value;}
 		}
 
 		private void Add(
