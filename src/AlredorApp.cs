@@ -117,8 +117,7 @@ namespace Alredor.Common
 		public static string GetDefaultProductCode()
 		{
 			// Example: entry assembly version 12.3.4 gives "ALREDOR12".
-			string rueck = "ALREDOR" + GetVersionMajor();
-			return rueck;
+			return "ALREDOR" + GetVersionMajor();
 		}
 
 		/// <summary>

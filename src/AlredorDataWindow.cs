@@ -124,7 +124,7 @@ namespace Alredor.Common
             // gives Enabled false.
             if (!readOnlyPropertySet)
             {
-                ((Control)ctrl).Enabled = !readOnly;
+                ctrl.Enabled = !readOnly;
             }
 
             foreach (Control child in ctrl.Controls)

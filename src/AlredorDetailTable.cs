@@ -242,9 +242,6 @@ namespace Alredor.Common
 			// Quellen-Bereich
 			if(showQuelle)
 			{
-				Row = Table.NewRow();
-				// AddCategory creates and adds its own row, so the row from NewRow on the line
-				// above is discarded.
 				Row = AddCategory(AlredorApp.GetString("quelle"));
 
 				Row = Table.NewRow();
@@ -319,9 +316,7 @@ namespace Alredor.Common
 		#region public void AddWerkstoffInfo(string wksNummer, string wksName)	
 		public void AddWerkstoffInfo(string wksNummer, string wksName)
 		{
-			meldavelTableRow Row = Table.NewRow();
-			
-			Row = AddCategory(AlredorApp.GetString("werkstoff"));
+			meldavelTableRow Row = AddCategory(AlredorApp.GetString("werkstoff"));
 			
 			Row = Table.NewRow();
 			Row.AllowEdit = false;

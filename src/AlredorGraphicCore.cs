@@ -193,7 +193,7 @@ namespace Alredor.Common
                 this.Graphic.Items.Delete("copyright");
             if (bitmap != null)
             {
-                Clipboard.SetImage((Image)bitmap);
+                Clipboard.SetImage(bitmap);
                 MessageBox.Show(AlredorApp.GetString("das_diagramm_wurde_erfolgreich_in_die_zwischenablage_kopiert"), AlredorApp.GetString("grafik_exportieren"));
                 bitmap.Dispose();
             }

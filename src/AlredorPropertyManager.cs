@@ -72,7 +72,6 @@ namespace Alredor.Common
 			proxy.ProxySource = ProxySource.NoProxy;
 			// The proxy default is stored as its string form, set to no proxy.
 			Default(PropertyName.ProxySettings, proxy.ToString(), meldavelPropertyScope2.ApplicationSetting);
-			proxy = null;
 
 			// private scope
 			Default(PropertyName.LeftMargin, 20, meldavelPropertyScope2.UserMachineSetting);

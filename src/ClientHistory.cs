@@ -82,7 +82,7 @@ namespace Alredor.Common
 			if (this.List.Count < 2)
 				return;
 
-			int focusedClientIndex = this.FocusedClientIndex;;
+			int focusedClientIndex = this.FocusedClientIndex;
 			if (focusedClientIndex < 0)
 				return;
 

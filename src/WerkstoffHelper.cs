@@ -189,8 +189,7 @@ namespace Alredor.Common
 		/// </summary>
 		public static string GetSELNormId()
 		{
-			Guid _id = new Guid("A054B790-7114-4F92-8B12-2291B66763D5");
-			return _id.ToString();
+			return new Guid("A054B790-7114-4F92-8B12-2291B66763D5").ToString();
 		}
 		/// <summary>
 		/// wks_analyse=2 marks a material that holds its own analysis (AnalyseArt.Eigene). Returns
@@ -218,14 +217,12 @@ namespace Alredor.Common
 		/// </summary>
 		public static string GetNormNameLandFromId(string normId)
 		{
-			string _sNormName = (string)meldavelDataTable.ExecuteScalar("SELECT rtrim(norm_bezeichnung) + ' / ' + rtrim(land_bezeichnung%L%) FROM norm INNER JOIN land ON (norm_land_id=land_id) WHERE norm_id=%ID%", normId);
-			return _sNormName;
+			return (string)meldavelDataTable.ExecuteScalar("SELECT rtrim(norm_bezeichnung) + ' / ' + rtrim(land_bezeichnung%L%) FROM norm INNER JOIN land ON (norm_land_id=land_id) WHERE norm_id=%ID%", normId);
 		}
 
 		public static string GetLWerkNameLandFromId(string lwerkId)
 		{
-			string _sLWerkName = (string)meldavelDataTable.ExecuteScalar("SELECT rtrim(lwerk_bezeichnung) + ' / ' + rtrim(land_bezeichnung%L%) FROM lwerk INNER JOIN land ON (lwerk_land_id=land_id) WHERE lwerk_id=%ID%", lwerkId);
-			return _sLWerkName;
+			return (string)meldavelDataTable.ExecuteScalar("SELECT rtrim(lwerk_bezeichnung) + ' / ' + rtrim(land_bezeichnung%L%) FROM lwerk INNER JOIN land ON (lwerk_land_id=land_id) WHERE lwerk_id=%ID%", lwerkId);
 		}
 		/// <summary>
 		/// Throws when no comparison row exists, because the scalar is then null.

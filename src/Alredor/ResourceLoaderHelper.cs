@@ -44,7 +44,7 @@ namespace Alredor
             DevExpress.Utils.ImageCollection imageCollection = new DevExpress.Utils.ImageCollection();
             imageCollection.ImageSize = new System.Drawing.Size(16,16);
             imageCollection.TransparentColor = System.Drawing.Color.Fuchsia;
-            imageCollection.AddImageStrip((System.Drawing.Image) TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName));
+            imageCollection.AddImageStrip(TaldaVo.Drawing.ResourceHelper.LoadBitamp(assemblyType, imageName));
             return imageCollection;
         }
 

@@ -532,7 +532,6 @@ namespace Alredor.Common.AlredorGrid
 						{
 							foreach (int selectedRowHandle in selectedRowHandles)
 							{
-								DataRow deleteRow = focusedView.GetDataRow (selectedRowHandle);
 								// Datensatz aus Rastercollection löschen
 								focusedView.DeleteRow (selectedRowHandle);
 								focusedView.RefreshData();

@@ -119,8 +119,7 @@ namespace Alredor.Common.Datapool {
 		}
 
 		public TreeListNode GetFirstEnabledNode() {
-			TreeListNode node = GetFirstEnabledNode(this.Nodes);
-			return node;
+			return GetFirstEnabledNode(this.Nodes);
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace Alredor.Common.Navigation
         public String ProgramNameUntranslated;
 
         public SearchResultItem(Guid prgDatapoolId, String programNameUntranslated)
-            : this((TaldaVo.meldavelLangManager)AlredorApp.LangManager, prgDatapoolId, programNameUntranslated)
+            : this(AlredorApp.LangManager, prgDatapoolId, programNameUntranslated)
         {
 
         }

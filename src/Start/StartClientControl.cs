@@ -200,7 +200,7 @@ namespace Alredor.Common.Start
             // pictureBoxSoDat
             // 
             this.pictureBoxSoDat.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.pictureBoxSoDat.Image = ((System.Drawing.Image)(Alredor.Common.Properties.Resources.SoDatImage));
+            this.pictureBoxSoDat.Image = Alredor.Common.Properties.Resources.SoDatImage;
             this.pictureBoxSoDat.Location = new System.Drawing.Point(693, 27);
             this.pictureBoxSoDat.Name = "pictureBoxSoDat";
             this.pictureBoxSoDat.Size = new System.Drawing.Size(44, 45);
@@ -268,7 +268,7 @@ namespace Alredor.Common.Start
 		public StartClientControl()
 		{
 			InitializeComponent();
-			pictureBoxLogo.Image = (Image)ResourceLoaderHelper.GetResource(ResourceNameCommon.meldavelLogoWhite);
+			pictureBoxLogo.Image = ResourceLoaderHelper.GetResource(ResourceNameCommon.meldavelLogoWhite);
 			// The footer is collapsed where the stored property does not show it, applied at once so
 			// the footer's first layout matches the flag.
 			this._collapsed = !AlredorApp.PropManager.GetBool(PropertyName.ShowStartFooter);
