@@ -76,15 +76,15 @@ namespace Alredor.Common
 			if (string.IsNullOrEmpty(this._propertyManager[this._propertyName].ToString()))
 				return true;
 
-			string[] split, split2;
+			string[] textAndHistory, historyItems;
 			string valueList = _propertyManager[this._propertyName].ToString();
-			split = valueList.Split(new string[] { "/;/" }, StringSplitOptions.None);
-			this.EditValue = split[0];
-			// Assumes the stored value contains "/;/"; a value without it leaves split with one
-			// element.
-			split2 = split[1].Split(new string[] { this._separator }, StringSplitOptions.RemoveEmptyEntries);
-			if (split2.Length > 0)
-				this.Properties.Items.AddRange(split2);
+			textAndHistory = valueList.Split(new string[] { "/;/" }, StringSplitOptions.None);
+			this.EditValue = textAndHistory[0];
+			// Assumes the stored value contains "/;/"; a value without it leaves textAndHistory
+			// with one element.
+			historyItems = textAndHistory[1].Split(new string[] { this._separator }, StringSplitOptions.RemoveEmptyEntries);
+			if (historyItems.Length > 0)
+				this.Properties.Items.AddRange(historyItems);
 			return true;
 		}
 

@@ -173,7 +173,7 @@ namespace Alredor.Common.AlredorForm {
 
 		}
 		public void SetPrevClient() {
-			// Works only if GetPrevClient returns a client; the shown code has no check here.
+			// GetPrevClient throws when there is no earlier entry; nothing checks for that here.
 			IClientControl prevClient = _clientHistory.GetPrevClient();
 			// The entry moved to is focused, as one view can stand in the history more than once.
 			_clientHistory.FocusedClientIndex = _clientHistory.FocusedClientIndex - 1;

@@ -93,7 +93,7 @@ namespace Alredor.Common.Navigation
         {
             foreach (DatapoolControl dpControl in _dpList.Values)
             {
-                // Events von the .TreeList Facetten entfernen
+                // Events von der TreeList entfernen
                 var dpTreeList = dpControl.DatapoolTreeList;
                 dpTreeList.BeforeFocusNode -= DatapoolTreeList_BeforeFocusNode;
                 dpTreeList.AfterFocusNode -= DatapoolTreeList_AfterFocusNode;
@@ -104,7 +104,7 @@ namespace Alredor.Common.Navigation
                 dpTreeList.DataSource = null;
                 dpControl.DatapoolTreeList.ResumeLayout();
 
-                // Events an den .TreeList Facetten wieder zuweisen
+                // Events an der TreeList wieder zuweisen
                 dpTreeList.BeforeFocusNode += DatapoolTreeList_BeforeFocusNode;
                 dpTreeList.AfterFocusNode += DatapoolTreeList_AfterFocusNode;
             }

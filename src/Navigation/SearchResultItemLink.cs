@@ -14,7 +14,7 @@ namespace Alredor.Common.Navigation
 	/// </summary>
 	public class SearchResultItemLink : LabelControl
 	{
-		private Font _oriFont;
+		private Font _originalFont;
 
 		public SearchResultItemLink()
 		{
@@ -26,22 +26,22 @@ namespace Alredor.Common.Navigation
 			base.OnMouseEnter(e);
 			// Remembers the font on enter so that leave can put it back; the first mouse move
 			// creates the underlined font, which leave disposes.
-			_oriFont = this.Font;
+			_originalFont = this.Font;
 		}
 
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
-			if (this.Font == _oriFont)
-				this.Font = new Font(_oriFont, FontStyle.Underline);
+			if (this.Font == _originalFont)
+				this.Font = new Font(_originalFont, FontStyle.Underline);
 		}
 		
 		protected override void OnMouseLeave(EventArgs e)
 		{
 			base.OnMouseLeave(e);
 			Font underlined = this.Font;
-			this.Font = _oriFont;
-			if (underlined != _oriFont)
+			this.Font = _originalFont;
+			if (underlined != _originalFont)
 				underlined.Dispose();
 		}
 	}
